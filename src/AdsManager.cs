@@ -24,6 +24,8 @@ public class AdsManager : MonoBehaviour
         AfterScan,
         LevelEnd,
         BackToGame,
+        LevelSuccess,
+        LevelFailN,
     }
 
     public enum ERewardVideoType
@@ -110,7 +112,7 @@ public class AdsManager : MonoBehaviour
     /// <summary>
     /// 奖励视频广告
     /// </summary>
-    public static bool ShowRewardAds(ERewardVideoType type, System.Action<bool> onRewardClose, System.Action onOpenMsg, System.Action onCoseMsg)
+    public static bool ShowRewardAds(ERewardVideoType type, System.Action<bool> onRewardClose, System.Action onOpenMsg = null, System.Action onCoseMsg = null)
     {
         // Stored before the checks because the start and close callbacks report m_RewardVideoType
         // and call RewardCloseHandle.

@@ -10,7 +10,7 @@ public class CoinAnimation : MonoBehaviour
     private System.Action OnEnd;
     public float Duration = 0.5f;
 
-    public void Play(Vector3 startLocal, Vector3 endLocal, System.Action onEnd)
+    public void Play(Vector3 startLocal, Vector3 endLocal, System.Action onEnd = null)
     {
         this.OnEnd = onEnd;
         // Spreads icons up to 100 local units around the start so several spawned together do not

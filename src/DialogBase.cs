@@ -73,7 +73,7 @@ public class DialogBase : MonoBehaviour
     {
         DOTween.To(() => { return 0; }, (v) => { }, 0, delay).OnComplete(() => { Show(onshowed, mode); });
     }
-    public void Show(ED_Void onshowed, DialogPopupMode mode = DialogPopupMode.ScaleOutbackWithAlpha)
+    public void Show(ED_Void onshowed = null, DialogPopupMode mode = DialogPopupMode.ScaleOutbackWithAlpha)
     {
         EventShowDialogCallback popup = null;
         mPopupMode = mode;

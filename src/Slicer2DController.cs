@@ -586,8 +586,8 @@ public class Slicer2DController : MonoBehaviour
                         _helpPointPairs[i].A.Get() - _helpPointPairs[i].B.Get(),
                         linearPair.B.Get()
                         );
-                        this.linearPair.A.Set(new Vector2f(pos1));
-                        this.linearPair.B.Set(new Vector2f(pos2));
+                        linearPair.A.Set(new Vector2f(pos1));
+                        linearPair.B.Set(new Vector2f(pos2));
                     }
                     else
                     {
@@ -599,8 +599,8 @@ public class Slicer2DController : MonoBehaviour
                         _helpPointPairs[i].A.Get() - _helpPointPairs[i].B.Get(),
                         linearPair.B.Get()
                         );
-                        this.linearPair.A.Set(new Vector2f(pos1));
-                        this.linearPair.B.Set(new Vector2f(pos2));
+                        linearPair.A.Set(new Vector2f(pos1));
+                        linearPair.B.Set(new Vector2f(pos2));
                     }
                     break;
                 }

@@ -31,8 +31,8 @@ public class StoryModeOpenDialog : DialogBase
 		if(GameManager.Instance != null)
         {
             // The tracking level is set before the event is tracked, so the event carries it.
-            MagicTavernHelper.Level = GameData.GetMaxPlayableLevel();
-            MagicTavernHelper.Track("chooseStory", 1, GameData.GetMaxPlayableStoryLevel());
+            RenveVanHelper.Level = GameData.GetMaxPlayableLevel();
+            RenveVanHelper.Track("chooseStory", 1, GameData.GetMaxPlayableStoryLevel());
             GameManager.Instance.BackToStoryLevelPanel();
         }
     }

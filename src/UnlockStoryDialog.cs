@@ -34,7 +34,7 @@ public class UnlockStoryDialog : DialogBase
         {
             gameMainUI.ShowCrossPromo();
         }
-        MagicTavernHelper.VideoLevel = GameData.GetMaxPlayableLevel();
+        RenveVanHelper.VideoLevel = GameData.GetMaxPlayableLevel();
         // Progress changes only when the video succeeds. Then the level is unlocked, set as
         // current, and started. When the video fails, the dialog still closes and nothing is
         // saved.
@@ -45,8 +45,8 @@ public class UnlockStoryDialog : DialogBase
                 GameData.SetWatchVideoLevelUnlock(_unlockLevel);
                 GameManager.CurrentLevel = "Level" + _unlockLevel;
                 GameManager.Instance.StartLevelFromStoryLevelPanel();
-                MagicTavernHelper.Level = _unlockLevel;
-                MagicTavernHelper.Track("storyStart");
+                RenveVanHelper.Level = _unlockLevel;
+                RenveVanHelper.Track("storyStart");
                 EventTrackingHelper.TrackEvent("rewarded_watch");
             }
         });

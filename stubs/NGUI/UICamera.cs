@@ -1,0 +1,7 @@
+// Stands in for NGUI's UICamera component: holds whether it allows multi-touch.
+using UnityEngine;
+
+public class UICamera : MonoBehaviour
+{
+    public bool allowMultiTouch = true;
+}
