@@ -691,8 +691,7 @@ public class GamePlayMainUI : MonoBehaviour
     {
         if (GameManager.Instance != null)
         {
-            BLevelCutTemplate bLevel = BLevelCutTemplate.Tem(GameManager.CurrentLevel);
-            if (bLevel == null)
+            if (this._config == null)
             {
                 return;
             }

@@ -223,6 +223,22 @@ public class Player
                 }
             }
         }
+        foreach (GameObject go in active)
+        {
+            foreach (Animator animator in go.GetComponents<Animator>())
+            {
+                if (animator.enabled && animator.CurrentState != null)
+                {
+                    _out.WriteLine("playing " + PathOf(go.transform) + ": " + animator.CurrentState);
+                }
+            }
+        }
+        int cuts = active.Count(go => go.GetComponents<GameUICutNode>().Length > 0);
+        int pieceNodes = active.Count(go => go.GetComponents<GameUIPieceNode>().Length > 0);
+        if (cuts + pieceNodes > 0)
+        {
+            _out.WriteLine("hud: cuts " + cuts + ", pieces " + pieceNodes);
+        }
         GameObject board = GameObject.Find("SlicingController");
         Transform pieces = board != null ? board.transform.Find("SliceableObjects") : null;
         if (pieces != null)
