@@ -92,11 +92,6 @@ public class LivesSystem : Singleton<LivesSystem>
                 addCount += 1;
                 countdown += LivesSystem.Instance.LifeRefillTime;//开始循环计算是否需要下一个体力刷新时间。比如下一个周期的刷新时间还是过时的，那么要继续刷新下一个周期时间
                 nextLifeRefillTime += LivesSystem.Instance.LifeRefillTime;
-
-                if (AddLifeDialog.Instance != null)
-                {
-                    AddLifeDialog.Instance.RefreshText();
-                }
             }
             // The stored refill time moves ahead by as many periods as lives were added, so
             // partial progress toward the next life is kept.
@@ -104,6 +99,11 @@ public class LivesSystem : Singleton<LivesSystem>
                 Debug.Log("一共恢复了 " + addCount + " 点能量");
                 GameData.SetNextLifeRefillTime(nextLifeRefillTime);
                 GameData.ModLivesCount(addCount);
+
+                if (AddLifeDialog.Instance != null)
+                {
+                    AddLifeDialog.Instance.RefreshText();
+                }
             }
             // Caps the countdown at one period (600 seconds) when the stored refill time lies
             // further ahead.

@@ -84,6 +84,14 @@ public class LoginPanel : MonoBehaviour
 
         btnStoryLevel = transform.Find("Center/BtnStartStory").gameObject;
         btnStoryLevelGrey = transform.Find("Center/BtnStartStoryGrey").gameObject;
+        settingBgA = transform.Find("SettingBgA").gameObject;
+        settingBgB = transform.Find("SettingBgB").gameObject;
+        btnSoundEffectA = transform.Find("SettingBgA/BtnSoundEffect").GetComponent<Button>();
+        btnSoundMusicA = transform.Find("SettingBgA/BtnSoundMusic").GetComponent<Button>();
+        btnImpactA = transform.Find("SettingBgA/BtnImpact").gameObject;
+        btnSoundEffectB = transform.Find("SettingBgB/BtnSoundEffect").GetComponent<Button>();
+        btnSoundMusicB = transform.Find("SettingBgB/BtnSoundMusic").GetComponent<Button>();
+        btnImpactB = transform.Find("SettingBgB/BtnImpact").gameObject;
 
 
 
@@ -115,6 +123,8 @@ public class LoginPanel : MonoBehaviour
         #region TopGdpr
         TopGdprTips.Create(API.StartGame, API.GDPR_MT);
         #endregion
+        // The life count is written here, once every root of the scene has woken.
+        OnLivesUpdate(GameData.GetLivesCount());
     }
 
     void OnEnable()

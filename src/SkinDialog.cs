@@ -59,13 +59,12 @@ public class SkinDialog : DialogBase
         buyButtonText = transform.Find("content/SkinRoot/buyButton/buyButtonText").GetComponent<Text>();
         tips = transform.Find("content/SkinRoot/Tips").gameObject;
         fingerSkeletonAnimator=transform.Find("content/SkinRoot/Skin/xian").GetComponent<SkeletonAnimator>();
-        // RefreshGold must run after textGold is found, and RefreshSelect after _scrollView is
-        // found, since both dereference them.
+        // RefreshGold must run after textGold is found, since it dereferences it. RefreshSelect
+        // waits for OnBeginShow, where the items get their ids.
         RefreshGold();
 
         _scrollView = transform.Find("content/Scroll View").gameObject;
         _loopScrollViewRectTrans = _scrollView.GetComponent<RectTransform>();
-        RefreshSelect(GameData.GetCurrentSkinId());
         GameData.OnGoldCountUpdate += OnGoldCountUpdate;
 
         DoUIAdaption();
@@ -140,6 +139,7 @@ public class SkinDialog : DialogBase
                 }
             }
         }
+        RefreshSelect(GameData.GetCurrentSkinId());
     }
     public void SetLastUI(SkinPanelLastUI lastUi)
     {

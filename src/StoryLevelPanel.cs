@@ -128,7 +128,7 @@ public class StoryLevelPanel : MonoBehaviour
         API.HideNewCrossHop();
         // Reserves 110 units at the bottom of the list for a banner unless ads were removed.
         _loopScrollViewRectTrans.offsetMin = GameData.GetNoAds() ? offsetMinNoAd : offsetMinAd;
-        Slicer2DController gameCtrl = GameManager.Instance.GetGameController();
+        Slicer2DController gameCtrl = GameManager.Instance != null ? GameManager.Instance.GetGameController() : null;
         if (gameCtrl != null)
         {
             gameCtrl.SetEnableClick(false);

@@ -125,7 +125,8 @@ public class Player
         {
             if (arg == null)
             {
-                control.SendMessageUpwards(handler, SendMessageOptions.RequireReceiver);
+                // A handler taking a GameObject gets the control, as a click wired with the button itself.
+                control.SendMessageUpwards(handler, control, SendMessageOptions.RequireReceiver);
             }
             else
             {
@@ -156,14 +157,14 @@ public class Player
         EngineHost.Step();
     }
 
-    /// <summary>The active object whose path ends with the given one; "(Clone)" may be left out.</summary>
+    /// <summary>The active object whose path ends with the given one; "(Clone)" and spaces may be left out.</summary>
     private GameObject FindControl(string path)
     {
         string wanted = "/" + path.Trim('/');
         foreach (GameObject go in ActiveObjects())
         {
             string full = "/" + PathOf(go.transform);
-            if (full.EndsWith(wanted) || full.Replace("(Clone)", string.Empty).EndsWith(wanted))
+            if (full.EndsWith(wanted) || full.Replace("(Clone)", string.Empty).Replace(" ", string.Empty).EndsWith(wanted))
             {
                 return go;
             }

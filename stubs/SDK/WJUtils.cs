@@ -1,5 +1,6 @@
-// Stand-in for the maker's SDK WJUtils: ads (always ready; an ad ends a fixed second later on the
-// unscaled clock), banner state, local notifications, haptics, the back key and object helpers.
+// Stand-in for the maker's SDK WJUtils: ads (ready unless a test says otherwise; an ad ends a fixed
+// second later on the unscaled clock), banner state, local notifications, haptics, the back key
+// and object helpers.
 // Calls with no effect here are recorded in a Debug.Log line.
 using System;
 using System.Collections.Generic;
@@ -30,6 +31,12 @@ public static class WJUtils
 
     private static readonly HashSet<string> sUnlockedKeys = new HashSet<string>();
     private static readonly List<string> sLocalNotifications = new List<string>();
+
+    /// <summary>
+    /// For tests only: while false, no interstitial or rewarded video is ready. Nothing in the game,
+    /// the Player or a data file sets it.
+    /// </summary>
+    public static bool AdsReady = true;
 
     /// <summary>True while a banner is asked for and not hidden.</summary>
     public static bool IsBannerShown { get; private set; }
@@ -100,7 +107,7 @@ public static class WJUtils
     #region Interstitial
     public static bool IsInterstitialReady()
     {
-        return true;
+        return AdsReady;
     }
 
     /// <summary>
@@ -129,7 +136,7 @@ public static class WJUtils
     #region Rewarded video
     public static bool IsGetFreeRewardVideoReady()
     {
-        return true;
+        return AdsReady;
     }
 
     /// <summary>

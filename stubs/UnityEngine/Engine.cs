@@ -1347,6 +1347,11 @@ namespace UnityEngine
                 return;
             }
             Type ft = field.FieldType;
+            if (ft == typeof(GameObject) || typeof(Component).IsAssignableFrom(ft))
+            {
+                field.SetValue(owner, ft == typeof(GameObject) ? (object)node.m_GameObject : node.m_GameObject.GetComponent(ft));
+                return;
+            }
             Type element = ft.IsArray ? ft.GetElementType() : ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) ? ft.GetGenericArguments()[0] : null;
             if (element == null)
             {
