@@ -8,13 +8,6 @@ public class ApplicationTests : IDisposable
 {
     private readonly Boot _boot = new Boot();
 
-    public ApplicationTests()
-    {
-        // The game's statics outlive a boot: start each test with no ad shown lately.
-        AdsManager.Time_Last_InsertAds = -100f;
-        GameManager.IsShopping = false;
-    }
-
     public void Dispose()
     {
         WJUtils.AdsReady = true;

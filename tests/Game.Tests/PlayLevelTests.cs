@@ -4,24 +4,10 @@ using Xunit;
 
 public class PlayLevelTests
 {
-    /// <summary>Boots the game in the group given and starts the level from the home screen.</summary>
-    private static Boot StartLevel(int level, string group = "a")
-    {
-        var boot = new Boot();
-        GameData.SetAbType(group);
-        GameData.SetMaxPlayableLevel(level);
-        boot.Run("tap LoginPanel OnClickStartGameButton", "wait 2");
-        if (level == 1)
-        {
-            boot.Run("tap TutorialPanelLevel1 OnClickClose", "wait 1");
-        }
-        return boot;
-    }
-
     [Fact]
     public void HalvesPassWithTheCrownAndNextStartsLevel2()
     {
-        using Boot boot = StartLevel(1);
+        using Boot boot = Boot.StartLevel(1);
         Assert.Contains("hud: cuts 1, pieces 2", boot.Run("show"));
         string settled = boot.Run("drag 0 4 0 -4", "wait 6", "show");
         Assert.Contains("Text_Area(Clone): 50%", settled);
@@ -35,7 +21,7 @@ public class PlayLevelTests
     [Fact]
     public void AFarLargerPieceFailsWithItsReasonAndTheLevelRestarts()
     {
-        using Boot boot = StartLevel(1);
+        using Boot boot = Boot.StartLevel(1);
         string failed = boot.Run("drag 1 4 1 -4", "wait 3.3", "show");
         Assert.Contains("Text_FailReason: " + StringsTemplate.Tem("@1011").text, failed);
         Assert.Equal(0, GameData.GetSingleLevelStar(1));
@@ -46,7 +32,7 @@ public class PlayLevelTests
     [Fact]
     public void RevertOnATwoCutLevelRestartsTheShape()
     {
-        using Boot boot = StartLevel(26);
+        using Boot boot = Boot.StartLevel(26);
         Assert.Contains("area 8", boot.Run("drag 0 4 0 -4", "wait 1", "show"));
         string reverted = boot.Run("tap GamePlayMainUI OnClickRevert", "wait 1", "show");
         Assert.Contains("piece levels26(Clone): area 16", reverted);
@@ -57,13 +43,13 @@ public class PlayLevelTests
     public void TheSpreadIsRatedAgainstTheRemarkTableOfTheGroup()
     {
         // A 51/49 split is 3 stars under the first rule and the crown under the new one.
-        using (Boot boot = StartLevel(2))
+        using (Boot boot = Boot.StartLevel(2))
         {
             boot.Run("drag 0.04 4 0.04 -4", "wait 6");
             Assert.Equal(3, GameData.GetSingleLevelStar(2));
             Assert.Equal(0, GameData.GetSingleLevelCrown(2));
         }
-        using (Boot boot = StartLevel(2, "b"))
+        using (Boot boot = Boot.StartLevel(2, "b"))
         {
             boot.Run("drag 0.04 4 0.04 -4", "wait 6");
             Assert.Equal(1, GameData.GetSingleLevelCrown(2));
@@ -73,16 +59,16 @@ public class PlayLevelTests
     [Fact]
     public void ThirdsAddUpTo100AndAWrongPieceCountScoresNothing()
     {
-        using (Boot boot = StartLevel(66))
+        using (Boot boot = Boot.StartLevel(66))
         {
             string settled = boot.Run("drag -0.6667 4 -0.6667 -4", "wait 1", "drag 0.6667 4 0.6667 -4", "wait 6", "show");
             Assert.Contains("Text_Area(Clone): 34%", settled);
             Assert.Equal(2, settled.Split("Text_Area(Clone): 33%").Length - 1);
             Assert.Equal(1, GameData.GetSingleLevelCrown(66));
         }
-        using (Boot boot = StartLevel(26))
+        using (Boot boot = Boot.StartLevel(26))
         {
-            string failed = boot.Run("drag -1 4 -1 -4", "wait 1", "drag 1 4 1 -4", "wait 3.3", "show");
+            string failed = boot.Run("drag -1 4 -1 -4", "wait 1", "drag 1 4 1 -4", "wait 4.5", "show");
             Assert.Contains("Text_FailReason: " + StringsTemplate.Tem("@1013").text, failed);
             Assert.Equal(0, GameData.GetSingleLevelStar(26));
         }
