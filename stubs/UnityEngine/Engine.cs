@@ -66,7 +66,6 @@ namespace UnityEngine
         static int s_Suspend;
         static int s_Phase;
         internal static string s_PendingScene;
-        internal static string s_ActiveScene = "";
 
         internal static int NextInstanceId() { return ++s_NextId; }
 
@@ -105,7 +104,6 @@ namespace UnityEngine
             s_Suspend = 0;
             s_Phase = 0;
             s_PendingScene = null;
-            s_ActiveScene = "";
         }
 
         static void MarkDestroyedSilently(GameObject go)
@@ -130,8 +128,6 @@ namespace UnityEngine
             foreach (Transform child in go.m_Transform.m_Children) SetAssetFlag(child.m_GameObject, asset);
         }
 
-        internal static List<GameObject> SceneObjects() { return s_Objects; }
-
         internal static List<GameObject> Roots()
         {
             List<GameObject> roots = new List<GameObject>();
@@ -140,12 +136,6 @@ namespace UnityEngine
                 if (!go.m_Destroyed && go.m_Transform.m_Parent == null) roots.Add(go);
             }
             return roots;
-        }
-
-        internal static int RootIndex(Transform t)
-        {
-            List<GameObject> roots = Roots();
-            return IndexOfRef(roots, t.m_GameObject);
         }
 
         internal static string PathOf(GameObject go)
@@ -195,13 +185,6 @@ namespace UnityEngine
                 Debug.LogError("Cannot add component of type '" + type.Name + "' because it is abstract.");
                 return null;
             }
-            foreach (RequireComponent require in type.GetCustomAttributes(typeof(RequireComponent), true))
-            {
-                foreach (Type needed in new[] { require.m_Type0, require.m_Type1, require.m_Type2 })
-                {
-                    if (needed != null && !needed.IsAbstract && FindOwn(go, needed) == null) AddComponent(go, needed);
-                }
-            }
             Component c = (Component)Activator.CreateInstance(type, true);
             Attach(go, c);
             int childrenBefore = go.m_Transform.m_Children.Count;
@@ -230,15 +213,6 @@ namespace UnityEngine
                 for (int i = childrenBefore; i < children.Count; i++) Activate(children[i].m_GameObject);
             }
             return c;
-        }
-
-        static Component FindOwn(GameObject go, Type type)
-        {
-            foreach (Component c in go.m_Components)
-            {
-                if (!c.m_Destroyed && type.IsInstanceOfType(c)) return c;
-            }
-            return null;
         }
 
         static RectTransform MakeRect(GameObject go)
@@ -530,8 +504,6 @@ namespace UnityEngine
             }
             Coroutine co = new Coroutine();
             co.m_Owner = owner;
-            co.m_Routine = routine;
-            co.m_MethodName = methodName;
             co.m_Stack.Push(routine);
             s_Coroutines.Add(co);
             Advance(co);
@@ -606,18 +578,6 @@ namespace UnityEngine
             s_Coroutines.RemoveAll(c => c.m_Done);
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner, IEnumerator routine, Coroutine handle, string methodName)
-        {
-            foreach (Coroutine co in s_Coroutines)
-            {
-                if (!ReferenceEquals(co.m_Owner, owner)) continue;
-                if ((routine != null && co.m_Routine == routine) || (handle != null && co == handle) || (methodName != null && co.m_MethodName == methodName))
-                {
-                    co.m_Done = true;
-                }
-            }
-        }
-
         internal static void StopAllCoroutines(MonoBehaviour owner)
         {
             foreach (Coroutine co in s_Coroutines)
@@ -650,15 +610,6 @@ namespace UnityEngine
             {
                 if (ReferenceEquals(e.Owner, owner) && (methodName == null || e.Name == methodName)) e.Cancelled = true;
             }
-        }
-
-        internal static bool IsInvoking(MonoBehaviour owner, string methodName)
-        {
-            foreach (InvokeEntry e in s_Invokes)
-            {
-                if (!e.Cancelled && ReferenceEquals(e.Owner, owner) && (methodName == null || e.Name == methodName)) return true;
-            }
-            return false;
         }
 
         static void RunInvokes()
@@ -825,8 +776,6 @@ namespace UnityEngine
             {
                 if (!root.m_DontDestroyOnLoad) DestroyGameObject(root);
             }
-            s_ActiveScene = scene;
-            Time.s_SceneLoadTime = Time.s_Time;
             // The new scene's objects are all built before any of them wakes, as in a loaded scene.
             s_Suspend++;
             try
@@ -1085,11 +1034,6 @@ namespace UnityEngine
                 return true;
             }
             if (value is Delegate) return false;
-            if (value is Events.UnityEventBase)
-            {
-                copy = Activator.CreateInstance(vt, true);
-                return true;
-            }
             if (vt.IsArray)
             {
                 if (vt.GetArrayRank() != 1) return false;

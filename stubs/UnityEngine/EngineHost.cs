@@ -8,8 +8,6 @@ namespace UnityEngine
 {
     public static class EngineHost
     {
-        internal static bool s_Focused = true;
-
         // Called by SceneManager.LoadScene(name) at the end of that frame, once the old scene's
         // objects are destroyed: the host builds the new scene's root objects.
         public static Action<string> SceneLoader;
@@ -20,7 +18,7 @@ namespace UnityEngine
         // Raised by Reset after the engine is cleared, so other stand-ins can drop their own state.
         public static event Action Resetting;
 
-        // True once Quit ran (the game's Application.Quit comes here too).
+        // True once Quit ran.
         public static bool HasQuit { get; private set; }
 
         public static void Reset(string persistentDataPath)
@@ -37,7 +35,6 @@ namespace UnityEngine
             if (!string.IsNullOrEmpty(persistentDataPath)) Directory.CreateDirectory(persistentDataPath);
             PlayerPrefs.Load();
             EngineData.Load();
-            s_Focused = true;
             HasQuit = false;
             Action handler = Resetting;
             if (handler != null) handler();
@@ -63,7 +60,6 @@ namespace UnityEngine
 
         public static void SetFocus(bool focus)
         {
-            s_Focused = focus;
             Engine.SendApplicationMessage(Messages.OnApplicationFocus, focus);
         }
 

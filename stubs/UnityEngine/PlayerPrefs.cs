@@ -6,11 +6,6 @@ using System.Text.Json;
 
 namespace UnityEngine
 {
-    public class PlayerPrefsException : System.Exception
-    {
-        public PlayerPrefsException(string error) : base(error) { }
-    }
-
     public class PlayerPrefs
     {
         internal const string FileName = "PlayerPrefs.json";
@@ -54,22 +49,6 @@ namespace UnityEngine
             return s_Store.Ints.TryGetValue(key, out value) ? value : defaultValue;
         }
 
-        public static int GetInt(string key) { return GetInt(key, 0); }
-
-        public static void SetFloat(string key, float value)
-        {
-            Remove(key);
-            s_Store.Floats[key] = value;
-        }
-
-        public static float GetFloat(string key, float defaultValue)
-        {
-            float value;
-            return s_Store.Floats.TryGetValue(key, out value) ? value : defaultValue;
-        }
-
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-
         public static void SetString(string key, string value)
         {
             Remove(key);
@@ -81,15 +60,6 @@ namespace UnityEngine
             string value;
             return s_Store.Strings.TryGetValue(key, out value) ? value : defaultValue;
         }
-
-        public static string GetString(string key) { return GetString(key, ""); }
-
-        public static bool HasKey(string key)
-        {
-            return s_Store.Ints.ContainsKey(key) || s_Store.Floats.ContainsKey(key) || s_Store.Strings.ContainsKey(key);
-        }
-
-        public static void DeleteKey(string key) { Remove(key); }
 
         public static void DeleteAll() { s_Store = new Store(); }
 

@@ -5,7 +5,6 @@ namespace UnityEngine
     {
         internal static double s_Time;
         internal static double s_UnscaledTime;
-        internal static double s_SceneLoadTime;
         internal static float s_DeltaTime;
         internal static float s_UnscaledDeltaTime;
         internal static float s_TimeScale = 1f;
@@ -16,33 +15,17 @@ namespace UnityEngine
         {
             s_Time = 0.0;
             s_UnscaledTime = 0.0;
-            s_SceneLoadTime = 0.0;
             s_DeltaTime = 0f;
             s_UnscaledDeltaTime = 0f;
             s_TimeScale = 1f;
             s_FixedDeltaTime = 0.02f;
             s_FrameCount = 0;
-            maximumDeltaTime = 1f / 3f;
-            captureFramerate = 0;
         }
 
-        public static float time { get { return (float)s_Time; } }
-        public static double timeAsDouble { get { return s_Time; } }
         public static float deltaTime { get { return s_DeltaTime; } }
         public static float unscaledDeltaTime { get { return s_UnscaledDeltaTime; } }
-        public static float unscaledTime { get { return (float)s_UnscaledTime; } }
-        public static double unscaledTimeAsDouble { get { return s_UnscaledTime; } }
         public static float realtimeSinceStartup { get { return (float)s_UnscaledTime; } }
-        public static double realtimeSinceStartupAsDouble { get { return s_UnscaledTime; } }
-        public static float timeSinceLevelLoad { get { return (float)(s_Time - s_SceneLoadTime); } }
-        public static float fixedTime { get { return (float)s_Time; } }
-        public static float fixedUnscaledTime { get { return (float)s_UnscaledTime; } }
-        public static float smoothDeltaTime { get { return s_DeltaTime; } }
         public static int frameCount { get { return s_FrameCount; } }
-        public static int renderedFrameCount { get { return s_FrameCount; } }
-        public static bool inFixedTimeStep { get { return false; } }
-        public static float maximumDeltaTime { get; set; } = 1f / 3f;
-        public static int captureFramerate { get; set; }
 
         public static float timeScale
         {
@@ -55,7 +38,5 @@ namespace UnityEngine
             get { return s_FixedDeltaTime; }
             set { s_FixedDeltaTime = value; }
         }
-
-        public static float fixedUnscaledDeltaTime { get { return s_FixedDeltaTime; } }
     }
 }
