@@ -635,7 +635,12 @@ public class Slicer2DController : MonoBehaviour
         }
         if (GameData.IsShowIntersectPointVersion())
         {
-            _intersectPoint = MathHelper.GetListLineIntersectSlice(linearPair, sliceTarget.GetComponent<Slicer2D>().GetPolygonToSlice().pointsList);
+            // The level's shape is gone after the first cut: take the points from every piece.
+            _intersectPoint.Clear();
+            for (int i = 0; i < _sliceRootTransform.childCount; i++)
+            {
+                _intersectPoint.AddRange(MathHelper.GetListLineIntersectSlice(linearPair, _sliceRootTransform.GetChild(i).GetComponent<Slicer2D>().GetPolygonToSlice().pointsList));
+            }
         }
     }
 

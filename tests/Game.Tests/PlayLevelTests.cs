@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -37,6 +38,17 @@ public class PlayLevelTests
         string reverted = boot.Run("tap GamePlayMainUI OnClickRevert", "wait 1", "show");
         Assert.Contains("piece levels26(Clone): area 16", reverted);
         Assert.DoesNotContain("area 8", reverted);
+    }
+
+    [Fact]
+    public void InGroupBASecondCutsLineMeetsThePiecesOfTheFirst()
+    {
+        using Boot boot = Boot.StartLevel(26, "b");
+        boot.Run("drag 0 4 0 -4", "wait 1");
+        Assert.DoesNotContain("[Exception]", boot.Run("drag -2.8 0.1 2.8 0.1"));
+        // The line across both halves meets each of them twice.
+        FieldInfo points = typeof(Slicer2DController).GetField("_intersectPoint", BindingFlags.NonPublic | BindingFlags.Instance);
+        Assert.Equal(4, ((List<Vector2f>)points.GetValue(Object.FindObjectOfType<Slicer2DController>())).Count);
     }
 
     [Fact]

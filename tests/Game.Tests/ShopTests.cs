@@ -65,6 +65,7 @@ public class ShopTests
         Assert.Equal(500, GameData.GetGoldCount());
         Assert.Equal(3, GameData.GetCurrentSkinId());
         Assert.False(Cell(3).Find("goLock").gameObject.activeSelf);
+        Assert.False(Cell(3).GetComponent<SkinItem>().textPrice.gameObject.activeInHierarchy);
         Assert.True(Cell(3).Find("goUsing").gameObject.activeSelf);
         Assert.False(Cell(1).Find("goUsing").gameObject.activeSelf);
 
