@@ -89,7 +89,7 @@ using System.Text;
                 o.key = "9";
                 o.pathA = "97,105,99,98,106,107,101";
                 o.pathB = "105,97,103,98,100,102,107";
-                o.pathC = "99,103,91,104,100,102,101";
+                o.pathC = "99,103,97,104,100,102,101";
                 msData.Add(o.key, o);
                 o = new ChapterChallenge();
                 o.key = "10";

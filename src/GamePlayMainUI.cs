@@ -544,13 +544,13 @@ public class GamePlayMainUI : MonoBehaviour
             this._levelIdText.text = StringsTemplate.Tem("@" + 1003).text + (curLv - 10000);
         }
 
-        for (int i = 0; i < this._confettiLeftRoot.transform.childCount; ++i)
+        for (int i = this._confettiLeftRoot.transform.childCount - 1; i >= 0; --i)
         {
             // Clears old confetti so the particles from the last win do not pile up.
             DestroyImmediate(this._confettiLeftRoot.transform.GetChild(i).gameObject);
         }
 
-        for (int i = 0; i < this._confettiRightRoot.transform.childCount; ++i)
+        for (int i = this._confettiRightRoot.transform.childCount - 1; i >= 0; --i)
         {
             DestroyImmediate(this._confettiRightRoot.transform.GetChild(i).gameObject);
         }
@@ -595,6 +595,7 @@ public class GamePlayMainUI : MonoBehaviour
     private void OnDestroy()
     {
         GameData.OnGoldCountUpdate -= this.OnGoldCountUpdate;
+        GameData.OnLivesUpdate -= this.OnLivesUpdate;
     }
 
     private void DisableAllUIAnimator()
@@ -2342,8 +2343,8 @@ public class GamePlayMainUI : MonoBehaviour
                 }
             }
 
-            duration -= Time.fixedDeltaTime;
-            creatCoinInterval -= Time.fixedDeltaTime;
+            duration -= Time.deltaTime;
+            creatCoinInterval -= Time.deltaTime;
             return duration > 0f;
         });
         gameDataLabel.text = string.Empty + finalCount;

@@ -239,7 +239,7 @@ public class MapObjectTemplate
 			msData.Add(item.key, item);
 			item = new MapObjectTemplate();
 			item.key = "1016";
-			item.PrefabPath = "Entities/Items/Prefab/Box_18";
+			item.PrefabPath = "Entities/Items/Prefab/Box_16";
 			item.SpecialState = "";
 			item.TimeDelay = 0f;
 			item.BonusScore = 0;
@@ -360,7 +360,7 @@ public class MapObjectTemplate
 			msData.Add(item.key, item);
 			item = new MapObjectTemplate();
 			item.key = "1027";
-			item.PrefabPath = "Entities/Items/Prefab/Box_26";
+			item.PrefabPath = "Entities/Items/Prefab/Box_27";
 			item.SpecialState = "";
 			item.TimeDelay = 0f;
 			item.BonusScore = 0;

@@ -18,12 +18,12 @@ public class Mesh2D : MonoBehaviour
         // set the material and sorting order
         if (material != null)
         {
-            // Renderer settings apply only when a material is set; the layer ID is assigned after
-            // the name, so the ID wins.
+            // Renderer settings apply only when a material is set; a layer ID left at zero leaves
+            // the layer to the name.
             var renderer = GetComponent<MeshRenderer>();
             renderer.material = material;
             renderer.sortingLayerName = sortingLayerName;
-            renderer.sortingLayerID = sortingLayerID;
+            if (sortingLayerID != 0) renderer.sortingLayerID = sortingLayerID;
             renderer.sortingOrder = sortingOrder;
         }
     }

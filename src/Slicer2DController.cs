@@ -935,10 +935,8 @@ public class Slicer2DController : MonoBehaviour
 
         if (GameManager.Instance != null)
         {
-            // The sprite is reloaded from BLevelCutTemplate even for story levels, which Init
-            // loads from StoryLevelCutTemplate.
-            BLevelCutTemplate bLevelCutTemplate = BLevelCutTemplate.Tem(GameManager.CurrentLevel);
-            UnityEngine.Object prefab = Resources.Load(string.Format("LevelSpritePrefab/{0}", bLevelCutTemplate.SpritePath));
+            // The sprite is reloaded from the path Init took from the level's own template.
+            UnityEngine.Object prefab = Resources.Load(string.Format("LevelSpritePrefab/{0}", config.SpritePath));
             GameObject mySprite = GameObject.Instantiate(prefab) as GameObject;
             if (mySprite != null)
             {

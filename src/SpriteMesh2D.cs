@@ -10,9 +10,9 @@ public class SpriteMesh2D : MonoBehaviour{
     public Color color;
     public Vector2 scale;
 
-    private string sortingLayerName;
-    private int sortingLayerID;
-    private int sortingOrder;
+    [SerializeField] private string sortingLayerName;
+    [SerializeField] private int sortingLayerID;
+    [SerializeField] private int sortingOrder;
     private bool added = false;
     
     private void Update () {

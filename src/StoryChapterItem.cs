@@ -149,8 +149,8 @@ public class StoryChapterItem : MonoBehaviour {
     private void ShowLevelItems(int level, int index)
     {
         // When exactly six children exist, the existing slot is reused. Otherwise a new instance
-        // is created, but it is never given a parent here.
-        GameObject go = (_levelParentTransform.childCount == 6) ? _levelParentTransform.GetChild(index).gameObject : Instantiate(prefabItem);
+        // is created under the panel, so the panel fills up to six.
+        GameObject go = (_levelParentTransform.childCount == 6) ? _levelParentTransform.GetChild(index).gameObject : Instantiate(prefabItem, _levelParentTransform);
         if (go != null)
         {
             StoryLevelItem storyItem = go.GetComponent<StoryLevelItem>();

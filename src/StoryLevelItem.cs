@@ -185,7 +185,7 @@ public class StoryLevelItem : MonoBehaviour
         }
         else
         {
-            isLevelUnlock = isLastLevelPass;
+            isLevelUnlock = mLevel == 10001 || isLastLevelPass;
         }
 
 

@@ -161,6 +161,7 @@ public class TutorialPanelLevel25 : TutorialPanel
         textLeft.SetActive(false);
         textRight.SetActive(false);
         starAnimator.StopPlayback();
+        starAnimator.enabled = false;
         bottom.SetActive(false);
         perfectGo.SetActive(false);
         imageLeftTransform.localPosition = imageLeftPos;

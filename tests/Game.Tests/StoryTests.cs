@@ -99,6 +99,15 @@ public class StoryTests
     }
 
     [Fact]
+    public void RevertOnAStoryLevelReloadsItsOwnShape()
+    {
+        using var boot = OpenStory();
+        string reverted = boot.Run("tap StoryLevelItem OnClickItem", "wait 1", "tap GamePlayMainUI OnClickRevert", "wait 1", "show");
+        Assert.DoesNotContain("[Exception]", reverted);
+        Assert.Contains("piece Level10001(Clone): area 16", reverted);
+    }
+
+    [Fact]
     public void NextOffersTheVideoLevelByDialog()
     {
         using var boot = OpenStory(10003);
