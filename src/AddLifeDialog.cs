@@ -173,10 +173,9 @@ public class AddLifeDialog : DialogBase
                 }
             }
 
-            // The timer advances by the fixed timestep, not frame time, so the real duration
-            // varies with frame rate.
-            duration -= Time.fixedDeltaTime;
-            creatCoinInterval -= Time.fixedDeltaTime;
+            // The timer advances by frame time.
+            duration -= Time.deltaTime;
+            creatCoinInterval -= Time.deltaTime;
             return duration > 0;
         });
 

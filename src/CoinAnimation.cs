@@ -29,10 +29,9 @@ public class CoinAnimation : MonoBehaviour
         yield return new WaitWhile(() =>
             {
                 this.transform.localPosition = Vector3.Lerp(start, end, time / Duration);
-                // Advances by the fixed step, not real frame time, so on-screen duration depends
-                // on frame rate; the lerp value is checked before time is added, so the last frame
-                // may stop short of endLocal.
-                time += Time.fixedDeltaTime;
+                // Advances by frame time; the lerp value is checked before time is added, so the
+                // last frame may stop short of endLocal.
+                time += Time.deltaTime;
                 return time < Duration;
             });
         if (this.OnEnd != null)

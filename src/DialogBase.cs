@@ -40,7 +40,7 @@ public class DialogBase : MonoBehaviour
 
     /// <summary>
     /// Runs from Awake so subclasses can extend it. Without "content" it returns early, leaving the
-    /// mask fields null as well. A missing "mask" object throws before the null check is reached.
+    /// mask fields null as well, and so does a missing "mask" object.
     /// </summary>
     protected virtual void SuperAwake() 
     {
@@ -52,7 +52,8 @@ public class DialogBase : MonoBehaviour
         }
         mConCanvasGroup = mContent.GetComponent<CanvasGroup>();
 
-        mMask = WJUtils.FindGameObjectByName(gameObject, "mask").GetComponent<Image>();
+        GameObject maskObject = WJUtils.FindGameObjectByName(gameObject, "mask");
+        mMask = maskObject != null ? maskObject.GetComponent<Image>() : null;
         if (mMask == null)
         {
             Debug.Log("Need a mask in the gameobject!");
@@ -131,8 +132,8 @@ public class DialogBase : MonoBehaviour
 		rt.offsetMin = new Vector2(0, 0);
 		rt.offsetMax = new Vector2(0, 1280);
 		Debug.Log("----move pos----");
-		DOTween.Kill(rt.offsetMax);
-		DOTween.To(() => { return rt.offsetMax; }, (x) => { rt.offsetMax = x; }, Vector2.zero, 0.35f).SetEase(Ease.InOutSine).SetUpdate(true).OnComplete(() =>
+		DOTween.Kill(rt);
+		DOTween.To(() => { return rt.offsetMax; }, (x) => { rt.offsetMax = x; }, Vector2.zero, 0.35f).SetEase(Ease.InOutSine).SetUpdate(true).SetId(rt).OnComplete(() =>
 		{
             if (callback != null)
             {
@@ -213,8 +214,11 @@ public class DialogBase : MonoBehaviour
         });
         // This tween has no SetUpdate(true), so the content fade stalls while Time.timeScale is 0.
         // The scale tween and its callback still finish.
-        DOTween.Kill(mConCanvasGroup);
-        DOTween.To(() => { return mConCanvasGroup.alpha; }, (a) => { mConCanvasGroup.alpha = a; }, 0f, 0.3f).SetEase(Ease.Linear).SetId(mConCanvasGroup);
+        if (mConCanvasGroup != null)
+        {
+            DOTween.Kill(mConCanvasGroup);
+            DOTween.To(() => { return mConCanvasGroup.alpha; }, (a) => { mConCanvasGroup.alpha = a; }, 0f, 0.3f).SetEase(Ease.Linear).SetId(mConCanvasGroup);
+        }
 
 		FadeoutMask(0.3f);
     }
@@ -264,7 +268,7 @@ public class DialogBase : MonoBehaviour
 
     protected void FadeoutMask(float duration)
     {
-        DOTween.Kill(mMaskCanvasGroup);
+        DOTween.Kill(mMask);
         DOTween.To(() => { return mMaskCanvasGroup.alpha; }, (a) =>
         {
             mMaskCanvasGroup.alpha = a;

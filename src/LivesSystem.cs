@@ -70,7 +70,7 @@ public class LivesSystem : Singleton<LivesSystem>
     /// <returns></returns>
     public long NowTimeSeconds()
     {
-        return (long)DateTime.Now.Subtract(baseDate).TotalSeconds;
+        return (long)DateTime.UtcNow.Subtract(baseDate).TotalSeconds;
     }
 
     /// <summary>
@@ -154,7 +154,7 @@ public class LivesSystem : Singleton<LivesSystem>
             return DateTime.UtcNow; 
         }
 
-        long costSeconds = LivesSystem.Instance.LifeRefillTime;
+        long costSeconds = GetNextRefillCountdown();
         // 600 seconds splits into 0 hours, 10 minutes and 0 seconds.
         int hour = Mathf.FloorToInt(costSeconds / 60 / 60);//换算为 时
         int miniute = (int)(costSeconds - hour * 60 * 60) / 60;//换算为分

@@ -462,9 +462,8 @@ public class LoginPanel : MonoBehaviour
             if (result == IapManager.IapResult.Success || result == IapManager.IapResult.RepeatedPurchase)
             {
                 var skuInfo = IapManager.GetSkuInfo(config.IapId);
-                // float.Parse uses the current culture, so a numericPrice written with a different
-                // decimal separator can throw here or be read wrongly.
-                var price = float.Parse(skuInfo.numericPrice);
+                // numericPrice is read with a '.' decimal separator, whatever the device's culture.
+                var price = float.Parse(skuInfo.numericPrice, System.Globalization.CultureInfo.InvariantCulture);
                 var currency = skuInfo.currency;
                 var productID = skuInfo.identifier;
                 string itemName = config.key;
@@ -484,7 +483,7 @@ public class LoginPanel : MonoBehaviour
 
                     // The price is sent in cents plus the currency, for example 2.99 USD becomes
                     // "299.USD".
-                    string itemPrice = Convert.ToInt32(Convert.ToSingle(skuInfo.numericPrice) * 100).ToString() + "." +
+                    string itemPrice = Convert.ToInt32(Convert.ToSingle(skuInfo.numericPrice, System.Globalization.CultureInfo.InvariantCulture) * 100).ToString() + "." +
                                        currency;
                     // pay.0...
                     RenveVanHelper.Track("pay", 0, itemName, itemPrice);
@@ -554,6 +553,7 @@ public class LoginPanel : MonoBehaviour
                     GameData.SetRestoreIAP();
                     GameData.SetNoAds(true);
                     WJUtils.HideAds();
+                    btnNoAds.SetActive(!GameData.GetNoAds());
                 }
             }
         };

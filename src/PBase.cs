@@ -62,7 +62,7 @@ public class PBase : MonoBehaviour
     {
         if (mEventMask != null)
         {
-            Destroy(mEventMask);
+            Destroy(mEventMask.gameObject);
         }
         
         // Needs a GameObject named "UI Root" in the scene.

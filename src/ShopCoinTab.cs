@@ -107,7 +107,7 @@ public class ShopCoinTab : MonoBehaviour
                 if (result == IapManager.IapResult.Success)
                 {
                     IapManager.SkuInfo skuInfo = IapManager.GetSkuInfo(sku);
-                    string pricePoint = System.Convert.ToInt32(System.Convert.ToSingle(skuInfo.numericPrice) * 100).ToString() + "." + skuInfo.currency;
+                    string pricePoint = System.Convert.ToInt32(System.Convert.ToSingle(skuInfo.numericPrice, System.Globalization.CultureInfo.InvariantCulture) * 100).ToString() + "." + skuInfo.currency;
                     RenveVanHelper.Level = GameData.GetMaxPlayableLevel();
                     RenveVanHelper.Track("iap", new object[] { RenveVanHelper.IapComeFrom.BuyingOrUsesItem, string.Empty, 1 });
                     RenveVanHelper.Track("pay", new object[] { 1, skuInfo.identifier, pricePoint });
@@ -224,8 +224,8 @@ public class ShopCoinTab : MonoBehaviour
                 creatCoinInterval = 0.1f;
             }
 
-            duration -= Time.fixedDeltaTime;
-            creatCoinInterval -= Time.fixedDeltaTime;
+            duration -= Time.deltaTime;
+            creatCoinInterval -= Time.deltaTime;
             return duration > 0;
         });
 

@@ -124,7 +124,7 @@ public class TurntableDialog : DialogBase
     private void OnFreeHintCountUpdate(int count)
     {
         if (this.lblFreeHintCount != null)
-            this.lblFreeHintCount.text = "+ " + count;
+            this.lblFreeHintCount.text = count.ToString();
     }
 
     public static void ShowDialog()
@@ -419,8 +419,8 @@ public class TurntableDialog : DialogBase
                 }
 
             }
-            duration -= Time.fixedDeltaTime;
-            creatCoinInterval -= Time.fixedDeltaTime;
+            duration -= Time.deltaTime;
+            creatCoinInterval -= Time.deltaTime;
 
             return duration > 0;
         });
