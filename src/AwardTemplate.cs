@@ -25,16 +25,15 @@ public class AwardTemplate
     public static List<AwardTemplate> Lis( params System.Object[] keys )
     {
         Dic();
-        String skey = string.Empty;
-        foreach( System.Object key in keys )
+        String prefix = string.Empty;
+        foreach( System.Object part in keys )
         {
-            skey += key.ToString() + ":";
+            prefix += part.ToString() + ":";
         }
         List<AwardTemplate> tList = new List<AwardTemplate>();
         foreach( KeyValuePair<string,AwardTemplate> pair in msData )
         {
-            String kk = pair.Key.ToString() + ":";
-            if( kk.StartsWith( skey ) )
+            if( (pair.Key + ":").StartsWith( prefix ) )
             {
                 tList.Add( pair.Value );
             }
@@ -139,16 +138,16 @@ public class AwardTemplate
     {
         Dic();
 
-        StringBuilder kk = new StringBuilder( keys[0].ToString() );
+        StringBuilder keyBuilder = new StringBuilder( keys[0].ToString() );
         if( keys.Length > 1 )
         {
             for( int i = 1; i < keys.Length; i++ )
             {
-                kk.Append( ":" ).Append( keys[ i ].ToString( ) );
+                keyBuilder.Append( ":" ).Append( keys[ i ].ToString( ) );
             }
         }
         AwardTemplate tem;
-        if(msData.TryGetValue( kk.ToString(), out tem ))
+        if(msData.TryGetValue( keyBuilder.ToString(), out tem ))
         {
             return tem;
         }

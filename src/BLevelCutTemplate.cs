@@ -32,17 +32,17 @@ public partial class BLevelCutTemplate
     {
         // Dic() runs first so msData is filled before it is scanned.
         Dic();
-        string empty = string.Empty;
-        foreach (object obj in keys)
+        string prefix = string.Empty;
+        foreach (object part in keys)
         {
-            empty = empty + obj.ToString() + ":";
+            prefix = prefix + part.ToString() + ":";
         }
         List<BLevelCutTemplate> list = new List<BLevelCutTemplate>();
-        foreach (KeyValuePair<string, BLevelCutTemplate> msDatum in msData)
+        foreach (KeyValuePair<string, BLevelCutTemplate> pair in msData)
         {
-            if ((msDatum.Key + ":").StartsWith(empty))
+            if ((pair.Key + ":").StartsWith(prefix))
             {
-                list.Add(msDatum.Value);
+                list.Add(pair.Value);
             }
         }
         return list;

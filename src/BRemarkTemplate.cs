@@ -21,7 +21,7 @@ using System.Text;
             List<BRemarkTemplate> list = new List<BRemarkTemplate>();
             foreach (var item in msData)
             {
-                if (((item.Key).ToString() + ":").StartsWith(result))
+                if ((item.Key + ":").StartsWith(result))
                 {
                     list.Add(item.Value);
                 }

@@ -26,16 +26,15 @@ public class BgColorTemplate
     public static List<BgColorTemplate> Lis( params System.Object[] keys )
     {
         Dic();
-        String skey = string.Empty;
-        foreach( System.Object key in keys )
+        String prefix = string.Empty;
+        foreach( System.Object part in keys )
         {
-            skey += key.ToString() + ":";
+            prefix += part.ToString() + ":";
         }
         List<BgColorTemplate> tList = new List<BgColorTemplate>();
         foreach( KeyValuePair<string,BgColorTemplate> pair in msData )
         {
-            String kk = pair.Key.ToString() + ":";
-            if( kk.StartsWith( skey ) )
+            if( (pair.Key + ":").StartsWith( prefix ) )
             {
                 tList.Add( pair.Value );
             }
@@ -153,16 +152,16 @@ public class BgColorTemplate
     {
         Dic();
 
-        StringBuilder kk = new StringBuilder( keys[0].ToString() );
+        StringBuilder keyBuilder = new StringBuilder( keys[0].ToString() );
         if( keys.Length > 1 )
         {
             for( int i = 1; i < keys.Length; i++ )
             {
-                kk.Append( ":" ).Append( keys[ i ].ToString( ) );
+                keyBuilder.Append( ":" ).Append( keys[ i ].ToString( ) );
             }
         }
         BgColorTemplate tem;
-        if(msData.TryGetValue( kk.ToString(), out tem ))
+        if(msData.TryGetValue( keyBuilder.ToString(), out tem ))
         {
             return tem;
         }

@@ -29,7 +29,7 @@ using System.Text;
             List<CAwardTemplate> list = new List<CAwardTemplate>();
             foreach (var item in msData)
             {
-                if (((item.Key).ToString() + ":").StartsWith(result))
+                if ((item.Key + ":").StartsWith(result))
                 {
                     list.Add(item.Value);
                 }

@@ -25,7 +25,7 @@ using System.Text;
             List<ChapterChallenge> list = new List<ChapterChallenge>();
             foreach (var item in msData)
             {
-                if (((item.Key).ToString() + ":").StartsWith(result))
+                if ((item.Key + ":").StartsWith(result))
                 {
                     list.Add(item.Value);
                 }

@@ -25,7 +25,7 @@ public class ChapterTemplate
         List<ChapterTemplate> list = new List<ChapterTemplate>();
         foreach (var item in msData)
         {
-            if (((item.Key).ToString() + ":").StartsWith(result))
+            if ((item.Key + ":").StartsWith(result))
             {
                 list.Add(item.Value);
             }
@@ -38,8 +38,8 @@ public class ChapterTemplate
         {
             msIsInit = true;
             ChapterTemplate o;
-            string Language = SettingReader.ScriptableObject.Language.ToString().ToLower();
-            if (Language == "chinese")
+            string language = SettingReader.ScriptableObject.Language.ToString().ToLower();
+            if (language == "chinese")
             {
                 o = new ChapterTemplate();
                 o.key = "1";

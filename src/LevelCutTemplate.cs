@@ -27,13 +27,13 @@ public class LevelCutTemplate
 	/// </summary>
 	static public List<LevelCutTemplate> Lis(params object[] keys){
 		Dic();
-		string				lvStrding	= string.Empty;
+		string				lvPrefix	= string.Empty;
 		foreach (object key in keys){
-			lvStrding	+= key.ToString() + ":";
+			lvPrefix	+= key.ToString() + ":";
 		}
 		List<LevelCutTemplate> lvResult	= new List<LevelCutTemplate>();
 		foreach(KeyValuePair<string,LevelCutTemplate> pair in msData){
-			if( (pair.Key.ToString() + ":").StartsWith(lvStrding) ){
+			if( (pair.Key + ":").StartsWith(lvPrefix) ){
 				lvResult.Add(pair.Value);
 			}
 		}

@@ -49,8 +49,7 @@ public class MapObjectTemplate
 		// key.
 		foreach (KeyValuePair<string, MapObjectTemplate> item in msData)
 		{
-			string key = item.Key.ToString() + ":";
-			if (key.StartsWith(strKey))
+			if ((item.Key + ":").StartsWith(strKey))
 			{
 				list.Add(item.Value);
 			}

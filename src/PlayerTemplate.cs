@@ -32,8 +32,7 @@ public class PlayerTemplate
 		List<PlayerTemplate> list = new List<PlayerTemplate>();
 		foreach (KeyValuePair<string, PlayerTemplate> item in msData)
 		{
-			string key = item.Key.ToString() + ":";
-			if (key.StartsWith(strKey))
+			if ((item.Key + ":").StartsWith(strKey))
 			{
 				list.Add(item.Value);
 			}

@@ -30,8 +30,7 @@ public class RandomLevelTemplate
 		List<RandomLevelTemplate> list = new List<RandomLevelTemplate>();
 		foreach (KeyValuePair<string, RandomLevelTemplate> item in msData)
 		{
-			string key = item.Key.ToString() + ":";
-			if (key.StartsWith(strKey))
+			if ((item.Key + ":").StartsWith(strKey))
 			{
 				list.Add(item.Value);
 			}

@@ -29,8 +29,7 @@ public class RemarkTemplate
 		List<RemarkTemplate> list = new List<RemarkTemplate>();
 		foreach (KeyValuePair<string, RemarkTemplate> item in msData)
 		{
-			string key = item.Key.ToString() + ":";
-			if (key.StartsWith(strKey))
+			if ((item.Key + ":").StartsWith(strKey))
 			{
 				list.Add(item.Value);
 			}

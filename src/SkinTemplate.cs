@@ -31,8 +31,7 @@ public class SkinTemplate
 		List<SkinTemplate> list = new List<SkinTemplate>();
 		foreach (KeyValuePair<string, SkinTemplate> item in msData)
 		{
-			string key = item.Key.ToString() + ":";
-			if (key.StartsWith(strKey))
+			if ((item.Key + ":").StartsWith(strKey))
 			{
 				list.Add(item.Value);
 			}

@@ -38,27 +38,27 @@ public static List<SoundTemplate> Lis(params System.Object[] keys)
 	Dic();
 	// Every key part gets a trailing colon. Lis("SFX") builds "SFX:" and Lis("SFX", "cut") builds
 	// "SFX:cut:".
-	string key = string.Empty;
+	string prefix = string.Empty;
 	// A null element throws NullReferenceException at ToString. With no keys the prefix stays
 	// empty and every row matches.
-	foreach (System.Object skey in keys)
+	foreach (System.Object part in keys)
 	{
-		key += skey.ToString() + ":";
+		prefix += part.ToString() + ":";
 	}
 
-	List<SoundTemplate> template = new List<SoundTemplate>();
-	foreach (KeyValuePair<string, SoundTemplate> temp in msData)
+	List<SoundTemplate> list = new List<SoundTemplate>();
+	foreach (KeyValuePair<string, SoundTemplate> pair in msData)
 	{
 		// Appending ":" to the stored key makes the match stop at part boundaries. "SFX:" matches
 		// "SFX:cut" but not a key like "SFXfoo", and "SFX:cut:" matches exactly "SFX:cut".
-		if ((temp.Key.ToString() + ":").StartsWith(key))
+		if ((pair.Key + ":").StartsWith(prefix))
 		{
-			  template.Add(temp.Value);
+			  list.Add(pair.Value);
 		}
 	}
 	// The list is always new and may be empty. Its order follows dictionary enumeration, which
 	// Dictionary does not guarantee.
-	return template;
+	return list;
 }
 
 /// <summary>

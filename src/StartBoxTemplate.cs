@@ -29,21 +29,21 @@ public static List<StartBoxTemplate> Lis(params System.Object[] keys)
 	// Fills the table on first use. Lis("1001") matches "1001" only, because the comparison is
 	// made against "1001:".
 	Dic();
-	string key = string.Empty;
-	foreach (System.Object skey in keys)
+	string prefix = string.Empty;
+	foreach (System.Object part in keys)
 	{
-		key += skey.ToString() + ":";
+		prefix += part.ToString() + ":";
 	}
 
-	List<StartBoxTemplate> template = new List<StartBoxTemplate>();
-	foreach (KeyValuePair<string, StartBoxTemplate> temp in msData)
+	List<StartBoxTemplate> list = new List<StartBoxTemplate>();
+	foreach (KeyValuePair<string, StartBoxTemplate> pair in msData)
 	{
-		if ((temp.Key.ToString() + ":").StartsWith(key))
+		if ((pair.Key + ":").StartsWith(prefix))
 		{
-			  template.Add(temp.Value);
+			  list.Add(pair.Value);
 		}
 	}
-	return template;
+	return list;
 }
 
 /// <summary>

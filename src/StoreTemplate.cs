@@ -32,23 +32,23 @@ public static List<StoreTemplate> Lis(params System.Object[] keys)
 {
 	// Fills the table on first use. Lis() with no keys returns every product.
 	Dic();
-	string key = string.Empty;
-	foreach (System.Object skey in keys)
+	string prefix = string.Empty;
+	foreach (System.Object part in keys)
 	{
-		key += skey.ToString() + ":";
+		prefix += part.ToString() + ":";
 	}
 
-	List<StoreTemplate> template = new List<StoreTemplate>();
-	foreach (KeyValuePair<string, StoreTemplate> temp in msData)
+	List<StoreTemplate> list = new List<StoreTemplate>();
+	foreach (KeyValuePair<string, StoreTemplate> pair in msData)
 	{
 		// Keys have no colon, so Lis with one key returns that one product at most. Lis("Coin")
 		// returns nothing, because "Coin:" is not a prefix of "Coin900:".
-		if ((temp.Key.ToString() + ":").StartsWith(key))
+		if ((pair.Key + ":").StartsWith(prefix))
 		{
-			  template.Add(temp.Value);
+			  list.Add(pair.Value);
 		}
 	}
-	return template;
+	return list;
 }
 
 /// <summary>

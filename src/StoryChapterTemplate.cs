@@ -32,21 +32,21 @@ public static List<StoryChapterTemplate> Lis(params System.Object[] keys)
 	// Fills the table on first use. Because keys are compared with a trailing colon, Lis("1")
 	// matches only "1", not a later "10".
 	Dic();
-	string key = string.Empty;
-	foreach (System.Object skey in keys)
+	string prefix = string.Empty;
+	foreach (System.Object part in keys)
 	{
-		key += skey.ToString() + ":";
+		prefix += part.ToString() + ":";
 	}
 
-	List<StoryChapterTemplate> template = new List<StoryChapterTemplate>();
-	foreach (KeyValuePair<string, StoryChapterTemplate> temp in msData)
+	List<StoryChapterTemplate> list = new List<StoryChapterTemplate>();
+	foreach (KeyValuePair<string, StoryChapterTemplate> pair in msData)
 	{
-		if ((temp.Key.ToString() + ":").StartsWith(key))
+		if ((pair.Key + ":").StartsWith(prefix))
 		{
-			  template.Add(temp.Value);
+			  list.Add(pair.Value);
 		}
 	}
-	return template;
+	return list;
 }
 
 /// <summary>
@@ -61,7 +61,7 @@ public static Dictionary<string, StoryChapterTemplate> Dic()
             // not rebuild the table, so titles stay in the first language.
             msIsInit = true;
             // The comparison is made on the lower-cased name, so the match is case-insensitive.
-            string language = IScriptableObjectReader<SettingReader, SettingAsset>.ScriptableObject.Language.ToString().ToLower();
+            string language = SettingReader.ScriptableObject.Language.ToString().ToLower();
             // Only "chinese" selects Chinese titles. Every other language value falls through to
             // the English rows.
             if (language == "chinese")

@@ -39,21 +39,21 @@ public static List<StoryLevelCutTemplate> Lis(params System.Object[] keys)
 	// Fills the table on first use. Lis("Level10001") returns that single row only, because
 	// "Level1000" plus ":" is not a prefix of it.
 	Dic();
-	string key = string.Empty;
-	foreach (System.Object skey in keys)
+	string prefix = string.Empty;
+	foreach (System.Object part in keys)
 	{
-		key += skey.ToString() + ":";
+		prefix += part.ToString() + ":";
 	}
 
-	List<StoryLevelCutTemplate> template = new List<StoryLevelCutTemplate>();
-	foreach (KeyValuePair<string, StoryLevelCutTemplate> temp in msData)
+	List<StoryLevelCutTemplate> list = new List<StoryLevelCutTemplate>();
+	foreach (KeyValuePair<string, StoryLevelCutTemplate> pair in msData)
 	{
-		if ((temp.Key.ToString() + ":").StartsWith(key))
+		if ((pair.Key + ":").StartsWith(prefix))
 		{
-			  template.Add(temp.Value);
+			  list.Add(pair.Value);
 		}
 	}
-	return template;
+	return list;
 }
 
 /// <summary>

@@ -43,7 +43,7 @@ public class StringsTemplate
         {
             // The ":" added to the stored key is what lets an exact key count as a prefix match.
             // Without it, "@1001" would not start with "@1001:" and Lis("@1001") would miss it.
-            if ((kp.Key.ToString() + ":").StartsWith(keyStr))
+            if ((kp.Key + ":").StartsWith(keyStr))
             {
                 list.Add(kp.Value);
             }
@@ -70,7 +70,7 @@ public class StringsTemplate
             // The language's text form is lowercased, so only a value reading "chinese" in any
             // letter case picks the first branch. Every other value, including any added later,
             // falls through to the English branch.
-            string languageStr = IScriptableObjectReader<SettingReader, SettingAsset>.ScriptableObject.Language.ToString().ToLower();
+            string languageStr = SettingReader.ScriptableObject.Language.ToString().ToLower();
             // Both branches must add the same keys, @1001 through @1102, so a key resolves
             // whichever language is active. A key added to only one branch makes Tem return null,
             // and leaves Lis without it, in the other language.

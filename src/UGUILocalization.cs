@@ -19,15 +19,15 @@ public class UGUILocalization : MonoBehaviour
         {
             if(!string.IsNullOrEmpty(value))
             {
-                Text mText = GetComponent<Text>();
-                if (mText != null)
+                Text label = GetComponent<Text>();
+                if (label != null)
                 {
-                    mText.text = value;
+                    label.text = value;
                 }
-                Image mImage = GetComponent<Image>();
-                if (mImage != null)
+                Image image = GetComponent<Image>();
+                if (image != null)
                 {
-                    mImage.sprite = Resources.Load<Sprite>("UI/Texture/" + value);
+                    image.sprite = Resources.Load<Sprite>("UI/Texture/" + value);
                 }
             }
         }
