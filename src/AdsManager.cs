@@ -67,8 +67,8 @@ public class AdsManager : MonoBehaviour
 
     void Awake()
     {
-        WJUtils.onInterstitialStart += OnInserAdsStart;
-        WJUtils.onInterstitialStop += OnInserAdsClose;
+        WJUtils.onInterstitialStart += OnInsertAdsStart;
+        WJUtils.onInterstitialStop += OnInsertAdsClose;
         WJUtils.OnGetFreeRewardVideoStart += OnRewardAdsStart;
         WJUtils.OnGetFreeRewardVideoClose += OnRewardAdsClose;
         WJUtils.onAdsClick += OnAdsClick;
@@ -112,7 +112,7 @@ public class AdsManager : MonoBehaviour
     /// <summary>
     /// 奖励视频广告
     /// </summary>
-    public static bool ShowRewardAds(ERewardVideoType type, System.Action<bool> onRewardClose, System.Action onOpenMsg = null, System.Action onCoseMsg = null)
+    public static bool ShowRewardAds(ERewardVideoType type, System.Action<bool> onRewardClose, System.Action onOpenMsg = null, System.Action onCloseMsg = null)
     {
         // Stored before the checks because the start and close callbacks report m_RewardVideoType
         // and call RewardCloseHandle.
@@ -149,7 +149,7 @@ public class AdsManager : MonoBehaviour
         }
     }
 
-    void OnInserAdsStart()
+    void OnInsertAdsStart()
     {
         // Pauses scaled-time gameplay. The cooldown uses realtimeSinceStartup, so the pause does
         // not affect it.
@@ -161,7 +161,7 @@ public class AdsManager : MonoBehaviour
         GameManager.IsPlayingInterstitialVideo = true;
     }
 
-    void OnInserAdsClose()
+    void OnInsertAdsClose()
     {
         Time.timeScale = 1;
         RenveVanHelper.Level = RenveVanHelper.VideoLevel;

@@ -45,7 +45,7 @@ public static class Common
     /// <summary>
     /// Loads the prefab at the Resources path under parent. With stretch, it fills the parent.
     /// </summary>
-    public static GameObject InstantiateDump(string path, GameObject parent, bool stretch = false)
+    public static GameObject InstantiatePrefab(string path, GameObject parent, bool stretch = false)
     {
         GameObject obj = WJUtils.InstantiatePrefab(path, parent);
         if (obj != null && stretch)

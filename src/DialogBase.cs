@@ -17,7 +17,7 @@ public class DialogBase : MonoBehaviour
 
     protected delegate void EventShowDialogCallback(ED_Void callback);
     protected GameObject mContent = null;
-    protected CanvasGroup mConCanvasGroup = null;
+    protected CanvasGroup mContentCanvasGroup = null;
     protected float mMaskAlpha = 1;
     protected Image mMask = null;
     protected CanvasGroup mMaskCanvasGroup = null;
@@ -50,7 +50,7 @@ public class DialogBase : MonoBehaviour
             Debug.Log("Need a content in the gameobject!");
             return;
         }
-        mConCanvasGroup = mContent.GetComponent<CanvasGroup>();
+        mContentCanvasGroup = mContent.GetComponent<CanvasGroup>();
 
         GameObject maskObject = WJUtils.FindGameObjectByName(gameObject, "mask");
         mMask = maskObject != null ? maskObject.GetComponent<Image>() : null;
@@ -158,11 +158,11 @@ public class DialogBase : MonoBehaviour
             }
         });
 
-        if (mConCanvasGroup != null)
+        if (mContentCanvasGroup != null)
         {
-            mConCanvasGroup.alpha = 0;
-            DOTween.Kill(mConCanvasGroup);
-            DOTween.To(() => { return mConCanvasGroup.alpha; }, (a) => { mConCanvasGroup.alpha = a; }, 1.0f, 0.3f).SetEase(Ease.Linear).SetUpdate(true).SetId(mConCanvasGroup);
+            mContentCanvasGroup.alpha = 0;
+            DOTween.Kill(mContentCanvasGroup);
+            DOTween.To(() => { return mContentCanvasGroup.alpha; }, (a) => { mContentCanvasGroup.alpha = a; }, 1.0f, 0.3f).SetEase(Ease.Linear).SetUpdate(true).SetId(mContentCanvasGroup);
         }
 
         FadeinMask(0.3f);
@@ -214,10 +214,10 @@ public class DialogBase : MonoBehaviour
         });
         // This tween has no SetUpdate(true), so the content fade stalls while Time.timeScale is 0.
         // The scale tween and its callback still finish.
-        if (mConCanvasGroup != null)
+        if (mContentCanvasGroup != null)
         {
-            DOTween.Kill(mConCanvasGroup);
-            DOTween.To(() => { return mConCanvasGroup.alpha; }, (a) => { mConCanvasGroup.alpha = a; }, 0f, 0.3f).SetEase(Ease.Linear).SetId(mConCanvasGroup);
+            DOTween.Kill(mContentCanvasGroup);
+            DOTween.To(() => { return mContentCanvasGroup.alpha; }, (a) => { mContentCanvasGroup.alpha = a; }, 0f, 0.3f).SetEase(Ease.Linear).SetId(mContentCanvasGroup);
         }
 
 		FadeoutMask(0.3f);

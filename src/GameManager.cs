@@ -147,10 +147,10 @@ public class GameManager : PBase
         // starts always pass false, so they never cost a life.
         if (needMinusLife && GameData.IsOnlyLifeVersion())
         {
-            // When the count is exactly 25 before the decrement, the refill timer is started from
-            // now; this must run before ModLivesCount(-1), or the count would already read 24 and
+            // When the count is full before the decrement, the refill timer is started from now;
+            // this must run before ModLivesCount(-1), or the count would already be one short and
             // the timer would never be set.
-            if (GameData.GetLivesCount() == 25)
+            if (GameData.GetLivesCount() == LivesSystem.Instance.MaxLives)
             {
                 GameData.SetNextLifeRefillTime(LivesSystem.Instance.NowTimeSeconds() + LivesSystem.Instance.LifeRefillTime);
             }
@@ -178,7 +178,7 @@ public class GameManager : PBase
         _gamePlayMainUI.gameObject.SetActive(true);
         this.ResetGame(true, false, GameData.IsOnlyLifeVersion(), AdsManager.EInserType.LevelFail);
 
-        ShowGamePlayMainUIFormLevelPanel();
+        ShowGamePlayMainUIFromLevelPanel();
     }
 
     public void StartLevelFromStoryLevelPanel()
@@ -187,7 +187,7 @@ public class GameManager : PBase
         _gamePlayMainUI.gameObject.SetActive(true);
         this.ResetGame(true, false, false, AdsManager.EInserType.LevelFail);
 
-        ShowGamePlayMainUIFormStoryLevelPanel();
+        ShowGamePlayMainUIFromStoryLevelPanel();
     }
     
 
@@ -205,7 +205,7 @@ public class GameManager : PBase
 
         this.ResetGame(true, false, GameData.IsOnlyLifeVersion(), AdsManager.EInserType.LevelFail);
 
-        ShowGamePlayMainUIFormLoginPanel();
+        ShowGamePlayMainUIFromLoginPanel();
     }
 
     public LoginPanel GetLoginPanel()
@@ -670,7 +670,7 @@ public class GameManager : PBase
         Common.OnUIPanelChange();
     }
 
-    public void ShowGamePlayMainUIFormLevelPanel()
+    public void ShowGamePlayMainUIFromLevelPanel()
     {
         _gamePlayMainUI.gameObject.SetActive(true);
 
@@ -719,7 +719,7 @@ public class GameManager : PBase
 
     }
 
-    public void ShowGamePlayMainUIFormLoginPanel()
+    public void ShowGamePlayMainUIFromLoginPanel()
     {
         _gamePlayMainUI.gameObject.SetActive(true);
 
@@ -777,7 +777,7 @@ public class GameManager : PBase
         _levelPanel.RefreshPanel(false);
 
         RectTransform levelPanelRectTransform = _levelPanel.GetComponent<RectTransform>();
-        RectTransform _gamePlayMainUIRectTransform = _gamePlayMainUI.transform.GetComponent<RectTransform>();
+        RectTransform gamePlayMainUIRectTransform = _gamePlayMainUI.transform.GetComponent<RectTransform>();
 
         // Going back, the level panel enters from the left while the gameplay UI leaves to the
         // right, the reverse of starting a level.
@@ -802,11 +802,11 @@ public class GameManager : PBase
 
         _gamePlayMainUI.SetLockUI(true);
        
-        DOTween.To(() => _gamePlayMainUIRectTransform.anchoredPosition3D, value =>
+        DOTween.To(() => gamePlayMainUIRectTransform.anchoredPosition3D, value =>
         {
-            _gamePlayMainUIRectTransform.anchoredPosition3D = value;
+            gamePlayMainUIRectTransform.anchoredPosition3D = value;
         },
-         new Vector3(_gamePlayMainUIRectTransform.rect.width, 0, 0),
+         new Vector3(gamePlayMainUIRectTransform.rect.width, 0, 0),
         _tweenTime).OnComplete(() =>
         {
             _gamePlayMainUI.SetLockUI(false);
@@ -828,7 +828,7 @@ public class GameManager : PBase
         _storyLevelPanel.RefreshPanel(true);
 
         RectTransform storyLevelPanelRectTrans = _storyLevelPanel.GetComponent<RectTransform>();
-        RectTransform _gamePlayMainUIRectTransform = _gamePlayMainUI.transform.GetComponent<RectTransform>();
+        RectTransform gamePlayMainUIRectTransform = _gamePlayMainUI.transform.GetComponent<RectTransform>();
 
         storyLevelPanelRectTrans.anchoredPosition3D = new Vector3(-storyLevelPanelRectTrans.rect.width, 0, 0);
 
@@ -845,11 +845,11 @@ public class GameManager : PBase
 
         _gamePlayMainUI.SetLockUI(true);
 
-        DOTween.To(() => _gamePlayMainUIRectTransform.anchoredPosition3D, value =>
+        DOTween.To(() => gamePlayMainUIRectTransform.anchoredPosition3D, value =>
         {
-            _gamePlayMainUIRectTransform.anchoredPosition3D = value;
+            gamePlayMainUIRectTransform.anchoredPosition3D = value;
         },
-         new Vector3(_gamePlayMainUIRectTransform.rect.width, 0, 0),
+         new Vector3(gamePlayMainUIRectTransform.rect.width, 0, 0),
         _tweenTime).OnComplete(() =>
         {
             _gamePlayMainUI.SetLockUI(false);
@@ -892,29 +892,29 @@ public class GameManager : PBase
 
             if (loadPrefab != null)
             {
-                GameObject one = Instantiate(loadPrefab) as GameObject;
+                GameObject tutorialObject = Instantiate(loadPrefab) as GameObject;
 
-                if (one != null)
+                if (tutorialObject != null)
                 {
-                    one.transform.SetParent(GameObject.Find("Canvas").transform);
-                    one.transform.localPosition = Vector3.zero;
-                    one.transform.localScale = Vector3.one;
+                    tutorialObject.transform.SetParent(GameObject.Find("Canvas").transform);
+                    tutorialObject.transform.localPosition = Vector3.zero;
+                    tutorialObject.transform.localScale = Vector3.one;
                     // The tutorial is created inactive; Init is expected to activate it when it is
                     // ready.
-                    one.SetActive(false);
+                    tutorialObject.SetActive(false);
 
                     TutorialPanel tutorialPanel = null;
                     if (level == "Level1")
                     {
-                        tutorialPanel = one.GetComponent<TutorialPanelLevel1>();
+                        tutorialPanel = tutorialObject.GetComponent<TutorialPanelLevel1>();
                     }
                     else if (level == "Level4")
                     {
-                        tutorialPanel = one.GetComponent<TutorialPanelLevel25>();
+                        tutorialPanel = tutorialObject.GetComponent<TutorialPanelLevel25>();
                     }
                     else if (level == "Level25")
                     {
-                        tutorialPanel = one.GetComponent<TutorialPanelLevel13>();
+                        tutorialPanel = tutorialObject.GetComponent<TutorialPanelLevel13>();
                     }
 
                     if (tutorialPanel != null)
@@ -1030,12 +1030,12 @@ public class GameManager : PBase
         _storyLevelPanel.RefreshPanel(false);
         _storyLevelPanel.SetLockUI(true);
 
-        RectTransform levelPanelRectTrans = _storyLevelPanel.transform.GetComponent<RectTransform>();
+        RectTransform storyLevelPanelRectTrans = _storyLevelPanel.transform.GetComponent<RectTransform>();
 
-        levelPanelRectTrans.anchoredPosition3D = new Vector3(levelPanelRectTrans.rect.width, 0, 0);
-        DOTween.To(() => levelPanelRectTrans.anchoredPosition3D, value =>
+        storyLevelPanelRectTrans.anchoredPosition3D = new Vector3(storyLevelPanelRectTrans.rect.width, 0, 0);
+        DOTween.To(() => storyLevelPanelRectTrans.anchoredPosition3D, value =>
         {
-            levelPanelRectTrans.anchoredPosition3D = value;
+            storyLevelPanelRectTrans.anchoredPosition3D = value;
         },
          new Vector3(0, 0, 0),
         _tweenTime).OnComplete(() =>
@@ -1063,13 +1063,13 @@ public class GameManager : PBase
 
         _storyLevelPanel.SetLockUI(true);
 
-        RectTransform levelPanelRectTrans = _storyLevelPanel.transform.GetComponent<RectTransform>();
+        RectTransform storyLevelPanelRectTrans = _storyLevelPanel.transform.GetComponent<RectTransform>();
 
-        DOTween.To(() => levelPanelRectTrans.anchoredPosition3D, value =>
+        DOTween.To(() => storyLevelPanelRectTrans.anchoredPosition3D, value =>
         {
-            levelPanelRectTrans.anchoredPosition3D = value;
+            storyLevelPanelRectTrans.anchoredPosition3D = value;
         },
-         new Vector3(levelPanelRectTrans.rect.width, 0, 0),
+         new Vector3(storyLevelPanelRectTrans.rect.width, 0, 0),
         _tweenTime).OnComplete(() =>
         {
             _storyLevelPanel.SetLockUI(false);
@@ -1077,7 +1077,7 @@ public class GameManager : PBase
         });
     }
 
-    public void ShowGamePlayMainUIFormStoryLevelPanel()
+    public void ShowGamePlayMainUIFromStoryLevelPanel()
     {
         _gamePlayMainUI.gameObject.SetActive(true);
 
@@ -1103,12 +1103,12 @@ public class GameManager : PBase
 
         _storyLevelPanel.SetLockUI(true);
 
-        RectTransform levelPanelRectTrans = _storyLevelPanel.transform.GetComponent<RectTransform>();
-        DOTween.To(() => levelPanelRectTrans.anchoredPosition3D, value =>
+        RectTransform storyLevelPanelRectTrans = _storyLevelPanel.transform.GetComponent<RectTransform>();
+        DOTween.To(() => storyLevelPanelRectTrans.anchoredPosition3D, value =>
         {
-            levelPanelRectTrans.anchoredPosition3D = value;
+            storyLevelPanelRectTrans.anchoredPosition3D = value;
         },
-         new Vector3(-levelPanelRectTrans.rect.width, 0, 0),
+         new Vector3(-storyLevelPanelRectTrans.rect.width, 0, 0),
         _tweenTime).OnComplete(() =>
         {
             _storyLevelPanel.SetLockUI(false);

@@ -6,7 +6,7 @@ public class LivesSystem : Singleton<LivesSystem>
 {
     private bool isInitialized;
  
-    public DateTime baseDate = new System.DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+    public DateTime unixEpoch = new System.DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
 
     public readonly int LifeRefillTime = 10 * 60;
 
@@ -70,7 +70,7 @@ public class LivesSystem : Singleton<LivesSystem>
     /// <returns></returns>
     public long NowTimeSeconds()
     {
-        return (long)DateTime.UtcNow.Subtract(baseDate).TotalSeconds;
+        return (long)DateTime.UtcNow.Subtract(unixEpoch).TotalSeconds;
     }
 
     /// <summary>
@@ -147,22 +147,21 @@ public class LivesSystem : Singleton<LivesSystem>
     /// 获得下一次刷新体力的UTC时间 如果=你点击时候的时间
     /// </summary>
     /// <returns></returns>
-    public DateTime GetNextLiveDate()
+    public DateTime GetNextLifeDate()
     {
         if (GameData.GetLivesCount() == MaxLives)
         {
             return DateTime.UtcNow; 
         }
 
-        long costSeconds = GetNextRefillCountdown();
+        long countdownSeconds = GetNextRefillCountdown();
         // 600 seconds splits into 0 hours, 10 minutes and 0 seconds.
-        int hour = Mathf.FloorToInt(costSeconds / 60 / 60);//换算为 时
-        int miniute = (int)(costSeconds - hour * 60 * 60) / 60;//换算为分
-        int seconds = (int)costSeconds % 60;//换算为秒
+        int hour = Mathf.FloorToInt(countdownSeconds / 60 / 60);//换算为 时
+        int minutes = (int)(countdownSeconds - hour * 60 * 60) / 60;//换算为分
+        int seconds = (int)countdownSeconds % 60;//换算为秒
 
-        TimeSpan timeSpan = new TimeSpan(hour, miniute, seconds);//生成时差
-        DateTime date = DateTime.UtcNow;
-        return date + timeSpan;//把时差套到现在的时间上面
+        TimeSpan timeSpan = new TimeSpan(hour, minutes, seconds);//生成时差
+        return DateTime.UtcNow + timeSpan;//把时差套到现在的时间上面
     }
 
 

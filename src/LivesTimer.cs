@@ -23,11 +23,11 @@ public class LivesLabel : MonoBehaviour
 public class LivesTimer : MonoBehaviour
 {
 
-    protected Text myLabel;
+    protected Text countdownLabel;
 
     void Awake()
     {
-        myLabel = GetComponent<Text>();
+        countdownLabel = GetComponent<Text>();
     }
 
 
@@ -39,7 +39,7 @@ public class LivesTimer : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        UpdateLives();
+        UpdateCountdownText();
     }
 
     /// <summary>
@@ -47,10 +47,10 @@ public class LivesTimer : MonoBehaviour
     /// </summary>
     void OnLivesUpdate(int totalCount)
     {
-        myLabel.text = "";
+        countdownLabel.text = "";
     }
 
-    void UpdateLives()
+    void UpdateCountdownText()
     {
         // Refreshes every 10th frame to limit formatting work.
         if (Time.frameCount % 10 == 0)
@@ -59,16 +59,16 @@ public class LivesTimer : MonoBehaviour
             {
                 if (gameObject.activeInHierarchy)
                 {
-                    myLabel.text = Singleton<LivesSystem>.Instance.GetFormatTime();
+                    countdownLabel.text = Singleton<LivesSystem>.Instance.GetFormatTime();
                 }
                 else
                 {
-                    myLabel.text = "";
+                    countdownLabel.text = "";
                 }
             }
             else
             {
-                myLabel.text = "";
+                countdownLabel.text = "";
             }
         }
     }

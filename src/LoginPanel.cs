@@ -24,11 +24,11 @@ public class LoginPanel : MonoBehaviour
     private GameObject top;
     private bool _isLock = false;
     private GameObject debugMenu;
-    private Text hintfreetext;
+    private Text textHintFree;
     private Text textGroupInfo; // AB实验属性
     #endregion
 
-    #region victim
+    #region Nodes
     private GameObject gdprButtonA;
     private GameObject gdprButtonB;
     private GameObject btnStore;
@@ -61,9 +61,9 @@ public class LoginPanel : MonoBehaviour
         // The debug menu starts hidden, but its controls are still read here and in OnEnable, so
         // it must keep existing in the hierarchy.
         debugMenu.SetActive(false);
-        hintfreetext = transform.Find("Debug/BtnHintFree/text").GetComponent<Text>();
-        if (GameManager.IsDebugFreeHint) hintfreetext.text = "HintFree:on";
-        else hintfreetext.text = "HintFree:off";
+        textHintFree = transform.Find("Debug/BtnHintFree/text").GetComponent<Text>();
+        if (GameManager.IsDebugFreeHint) textHintFree.text = "HintFree:on";
+        else textHintFree.text = "HintFree:off";
         top = transform.Find("Top").gameObject;
         textTotalCrownCount = transform.Find("Top/Crown/textCrownCount").GetComponent<Text>();
         textTotalStarCount = transform.Find("Top/Star/textStarCount").GetComponent<Text>();
@@ -71,7 +71,7 @@ public class LoginPanel : MonoBehaviour
         textLifeCount = transform.Find("Top/LifeNode/textLifeCount").GetComponent<Text>();
         textGroupInfo = transform.Find("Debug/BtnSwitchABC/text").GetComponent<Text>();
         // The life counter is shown only in the life-limited version.
-        lifeNode.gameObject.SetActive(GameData.IsOnlyLifeVersion());
+        lifeNode.SetActive(GameData.IsOnlyLifeVersion());
         energyTransform = transform.Find("Energy");
         energyFlyEndPos = transform.Find("EnergyEndPos");
         energyAnimator = energyTransform.GetComponent<Animator>();
@@ -174,8 +174,8 @@ public class LoginPanel : MonoBehaviour
         
         if (Common.IsIapDisabled())
         {
-            btnNoAds.gameObject.SetActive(false);
-            btnRank.gameObject.SetActive(false);
+            btnNoAds.SetActive(false);
+            btnRank.SetActive(false);
         }
     }
 
@@ -190,27 +190,27 @@ public class LoginPanel : MonoBehaviour
         if (Common.IsIphoneXSeries())
         {
             RectTransform topRectTransform = top.GetComponent<RectTransform>();
-            Vector3 topantPos = topRectTransform.anchoredPosition3D;
+            Vector3 topAnchoredPos = topRectTransform.anchoredPosition3D;
             // Moves the top bar and the debug menu down by 80 units on iPhone X series screens.
-            topRectTransform.anchoredPosition3D = topantPos + new Vector3(0, -80f, 0);
+            topRectTransform.anchoredPosition3D = topAnchoredPos + new Vector3(0, -80f, 0);
 
             RectTransform debugRectTransform = debugMenu.GetComponent<RectTransform>();
-            Vector3 debugantPos = debugRectTransform.anchoredPosition3D;
-            debugRectTransform.anchoredPosition3D = debugantPos + new Vector3(0, -80f, 0);
+            Vector3 debugAnchoredPos = debugRectTransform.anchoredPosition3D;
+            debugRectTransform.anchoredPosition3D = debugAnchoredPos + new Vector3(0, -80f, 0);
         }
 
         if (Common.IsIpad())
         {
-            Vector3 antpos = crossPromoView.anchoredPosition3D;
-            crossPromoView.anchoredPosition3D = antpos + new Vector3(0, -20f, 0);
+            Vector3 promoAnchoredPos = crossPromoView.anchoredPosition3D;
+            crossPromoView.anchoredPosition3D = promoAnchoredPos + new Vector3(0, -20f, 0);
         }
 
         // Extra-tall screens, with height at least twice the width (for example 2436/1125 ≈ 2.17),
         // raise the phone promo view by 150. On an iPad this adds to the earlier -20 shift.
         if ((float)(Screen.height) / Screen.width >= 2f)
         {
-            Vector3 antpos = crossPromoView.anchoredPosition3D;
-            crossPromoView.anchoredPosition3D = antpos + new Vector3(0, 150, 0);
+            Vector3 promoAnchoredPos = crossPromoView.anchoredPosition3D;
+            crossPromoView.anchoredPosition3D = promoAnchoredPos + new Vector3(0, 150, 0);
         }
     }
 
@@ -254,15 +254,15 @@ public class LoginPanel : MonoBehaviour
     public void OnClickClearData()
     {
         
-        // Wipes all prefs and deletes the whole persistent data folder, then adds 25 lives so the
-        // tester does not start with none.
+        // Wipes all prefs and deletes the whole persistent data folder, then adds a full set of
+        // lives so the tester does not start with none.
         PlayerPrefs.DeleteAll();
         if (Directory.Exists(Application.persistentDataPath))
         {
             Directory.Delete(Application.persistentDataPath, true);
         }
 
-        GameData.ModLivesCount(25);
+        GameData.ModLivesCount(LivesSystem.Instance.MaxLives);
         
       
         RefreshStoryButton();
@@ -315,20 +315,20 @@ public class LoginPanel : MonoBehaviour
     {
         // The state is read from the label text, so the label must stay exactly "HintFree:off" or
         // "HintFree:on" to stay in step with GameManager.IsDebugFreeHint.
-        if (hintfreetext.text == "HintFree:off")
+        if (textHintFree.text == "HintFree:off")
         {
             GameManager.IsDebugFreeHint = true;
-            hintfreetext.text = "HintFree:on";
+            textHintFree.text = "HintFree:on";
         }
         else
         {
             GameManager.IsDebugFreeHint = false;
-            hintfreetext.text = "HintFree:off";
+            textHintFree.text = "HintFree:off";
         }
     }
     #endregion
 
-    #region MM
+    #region Sound
     private void RefreshSoundButtonsStatus()
     {
         btnSoundEffectA.GetComponent<Image>().sprite = PlayerPrefs.GetInt("isSound2DMuteSoundEffect", 0) == 0 ? Resources.Load<Sprite>("UI/Texture/Login/sound") : Resources.Load<Sprite>("UI/Texture/Login/soundoff");
@@ -657,7 +657,7 @@ public class LoginPanel : MonoBehaviour
     public void OnClickFullEnergy()
     {
         Common.PlaySoundEffect("Common:button");
-        GameData.ModLivesCount(25);
+        GameData.ModLivesCount(LivesSystem.Instance.MaxLives);
     }
 
     //ButtonEnergyEmpty
@@ -667,7 +667,7 @@ public class LoginPanel : MonoBehaviour
         // Sets the next refill time one refill interval from now before emptying the lives, so
         // regeneration counts from this moment.
         GameData.SetNextLifeRefillTime(LivesSystem.Instance.NowTimeSeconds() + LivesSystem.Instance.LifeRefillTime);
-        GameData.ModLivesCount(-25);
+        GameData.ModLivesCount(-LivesSystem.Instance.MaxLives);
     }
     
     //分享按钮
@@ -678,9 +678,9 @@ public class LoginPanel : MonoBehaviour
         // readable for EncodeToPNG to work.
         if (!File.Exists(shareiconPath))
         {
-            Texture2D sprite = Resources.Load<Texture2D>("ShareIcon");
-            File.WriteAllBytes(shareiconPath, sprite.EncodeToPNG());
-            Resources.UnloadAsset(sprite);
+            Texture2D shareIcon = Resources.Load<Texture2D>("ShareIcon");
+            File.WriteAllBytes(shareiconPath, shareIcon.EncodeToPNG());
+            Resources.UnloadAsset(shareIcon);
         }
         
         NCUtils.ShareMore(StringsTemplate.Tem("@1076").text, "market://details?id=com.example.puzzleapp" , shareiconPath);

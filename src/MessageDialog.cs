@@ -10,7 +10,7 @@ public class MessageDialog : DialogBase
 
     public static void ShowDialog(string msg)
     {
-        var obj = Common.InstantiateDump("UI/Prefab/MessageDialog", GameObject.Find("Canvas"));
+        var obj = Common.InstantiatePrefab("UI/Prefab/MessageDialog", GameObject.Find("Canvas"));
         var dialog = obj.GetComponent<MessageDialog>();
         dialog.Init(msg);
         dialog.Show(null);

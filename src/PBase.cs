@@ -73,8 +73,8 @@ public class PBase : MonoBehaviour
         mEventMask.depth = 999;
         mEventMask.gameObject.SetActive(true);
         
-        UIWidget Widget = NGUITools.AddChild<UIWidget>(mEventMask.gameObject);
-        Widget.gameObject.AddComponent<BoxCollider>().size = new Vector3(9999.0f, 9999.0f);
+        UIWidget widget = NGUITools.AddChild<UIWidget>(mEventMask.gameObject);
+        widget.gameObject.AddComponent<BoxCollider>().size = new Vector3(9999.0f, 9999.0f);
     }
 
     void LateUpdate()

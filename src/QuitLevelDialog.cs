@@ -18,7 +18,7 @@ public class QuitLevelDialog : DialogBase
     public static void ShowDialog(string msg)
     {
         // Stretches the dialog over the whole canvas by zeroing both offsets.
-        GameObject dialog = Common.InstantiateDump(
+        GameObject dialog = Common.InstantiatePrefab(
             "UI/Prefab/QuitLevelDialog",
             GameObject.Find("Canvas"),
             true

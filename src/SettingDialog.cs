@@ -29,7 +29,7 @@ public class SettingDialog : DialogBase
     /// </summary>
     public static void ShowDialog()
     {
-        var obj = Common.InstantiateDump("UI/Prefab/SettingDialog", GameObject.Find("Canvas"));
+        var obj = Common.InstantiatePrefab("UI/Prefab/SettingDialog", GameObject.Find("Canvas"));
         var setting = obj.GetComponent<SettingDialog>();
         setting.Init();
         setting.Show(null);

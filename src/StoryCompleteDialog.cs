@@ -17,7 +17,7 @@ public class StoryCompleteDialog : DialogBase
 
     public static void ShowDialog()
     {
-        var obj = Common.InstantiateDump("UI/Prefab/StoryCompleteDialog", GameObject.Find("Canvas"));
+        var obj = Common.InstantiatePrefab("UI/Prefab/StoryCompleteDialog", GameObject.Find("Canvas"));
         var storyDialog = obj.GetComponent<StoryCompleteDialog>();
         storyDialog.Init();
         storyDialog.Show(null);

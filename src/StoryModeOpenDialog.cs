@@ -9,7 +9,7 @@ public class StoryModeOpenDialog : DialogBase
 
     public static void ShowDialog(int unlockLevel)
     {
-        var obj = Common.InstantiateDump("UI/Prefab/StoryModeOpenDialog", GameObject.Find("Canvas"));
+        var obj = Common.InstantiatePrefab("UI/Prefab/StoryModeOpenDialog", GameObject.Find("Canvas"));
         var dialog = obj.GetComponent<StoryModeOpenDialog>();
         dialog.Init(unlockLevel);
         dialog.Show(null);

@@ -13,7 +13,7 @@ public class UnlockStoryDialog : DialogBase
     public Image _unlockLevelImage;
     public static void ShowDialog(int unlockLevel)
     {
-        var obj = Common.InstantiateDump("UI/Prefab/UnlockStoryDialog", GameObject.Find("Canvas"));
+        var obj = Common.InstantiatePrefab("UI/Prefab/UnlockStoryDialog", GameObject.Find("Canvas"));
         var dialog = obj.GetComponent<UnlockStoryDialog>();
         dialog.Init(unlockLevel);
         dialog.Show(null);
