@@ -29,14 +29,14 @@ public class LevelMove
 	/// </summary>
 	static public List<LevelMove> Lis(params object[] keys){
 		Dic();
-		string				lvStrding	= string.Empty;
+		string				lvPrefix	= string.Empty;
 		foreach (object key in keys){
 			// A null argument throws here when ToString is called.
-			lvStrding	+= key.ToString() + ":";
+			lvPrefix	+= key.ToString() + ":";
 		}
 		List<LevelMove> lvResult	= new List<LevelMove>();
 		foreach(KeyValuePair<string,LevelMove> pair in msData){
-			if( (pair.Key.ToString() + ":").StartsWith(lvStrding) ){
+			if( (pair.Key + ":").StartsWith(lvPrefix) ){
 				lvResult.Add(pair.Value);
 			}
 		}

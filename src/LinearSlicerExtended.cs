@@ -22,7 +22,7 @@ public class LinearSlicerExtended{
         
 		slice.AddPolygon(polygon);
 
-		int error = 0;
+		int passCount = 0;
 
 		// At most 21 passes of one random cut per piece, so the result may hold fewer than
 		// explosionPieces.
@@ -47,8 +47,8 @@ public class LinearSlicerExtended{
 				}
 			}
 
-			error++;
-			if (error > 20)
+			passCount++;
+			if (passCount > 20)
 			{
 				return slice;
 			}

@@ -8,7 +8,7 @@ public class Slice2DLayer{
 		Selected
 	}
 
-	private Type layer;
+	private Type layerType;
 	/// <summary>
 	/// Ten layers, ids 0–9. Any other id throws.
 	/// </summary>
@@ -21,7 +21,7 @@ public class Slice2DLayer{
 
 	public void SetLayerType(Type type)
 	{
-		layer = type;
+		layerType = type;
 	}
 
 	public void SetLayer(int id, bool value)
@@ -36,7 +36,7 @@ public class Slice2DLayer{
 
 	public Type GetLayerType()
 	{
-		return layer;
+		return layerType;
 	}
 
 	public bool GetLayerState(int id)

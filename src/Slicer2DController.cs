@@ -43,7 +43,7 @@ public class Slicer2DController : MonoBehaviour
     /// <summary>
     /// The texture image size for this instance.
     /// </summary>
-    private Vector2f _dottedImageSize = new Vector2f(0.6f, 0.6f);
+    private Vector2f _endpointImageSize = new Vector2f(0.6f, 0.6f);
     private Vector2f _intersectImageSize = new Vector2f(0.3f, 0.3f);
 
     // The original polygon bottom
@@ -277,14 +277,14 @@ public class Slicer2DController : MonoBehaviour
             }
         }
 
-        Slicer2D slice2D = sliceTarget.GetComponent<Slicer2D>();
-        if (slice2D == null)
+        Slicer2D slicer2D = sliceTarget.GetComponent<Slicer2D>();
+        if (slicer2D == null)
         {
             yield break;
         }
         // Area, bottom, height and centre of the uncut polygon are the reference for piece
         // percentages and animations in LevelFinish.
-        Polygon polygon = slice2D.GetPolygonToSlice();
+        Polygon polygon = slicer2D.GetPolygonToSlice();
         _originalArea = polygon.GetArea();
         _originalPolygonBottom = polygon.GetBounds().yMin;
         _originalPolygonHeight = polygon.GetBounds().height;
@@ -327,15 +327,15 @@ public class Slicer2DController : MonoBehaviour
         return new Vector2f(Camera.main.ScreenToWorldPoint(pos));
     }
 
-    private GameObject PlayCutSkeletonAni(Vector3 startPosWorld, Vector3 endPosWorld)
+    private GameObject PlayCutBladeEffect(Vector3 startPosWorld, Vector3 endPosWorld)
     {
         // 获取起终点中点
         Vector3 posWorld = (startPosWorld + endPosWorld) / 2;
-        GameObject gameObject = WJUtils.InstantiatePrefab("Particles/daoguang/daoguang", GameObject.Find("SlicingController"));
-        gameObject.transform.position = new Vector3(posWorld.x, posWorld.y, -3.1f);
-        gameObject.AddComponent<DestoryDelay>();
+        GameObject bladeEffect = WJUtils.InstantiatePrefab("Particles/daoguang/daoguang", GameObject.Find("SlicingController"));
+        bladeEffect.transform.position = new Vector3(posWorld.x, posWorld.y, -3.1f);
+        bladeEffect.AddComponent<DestoryDelay>();
 
-        return gameObject;
+        return bladeEffect;
     }
 
     /// <summary>
@@ -389,8 +389,8 @@ public class Slicer2DController : MonoBehaviour
             Max2D.DrawStrippedLine(_dottedPoints, minVertsDistance, Color.black, zPosition);
             // 使用图片绘制端点形状
 
-            Max2D.DrawImage(pointMat, linearPair.A, _dottedImageSize, 0f);
-            Max2D.DrawImage(pointMat, linearPair.B, _dottedImageSize, 0f);
+            Max2D.DrawImage(pointMat, linearPair.A, _endpointImageSize, 0f);
+            Max2D.DrawImage(pointMat, linearPair.B, _endpointImageSize, 0f);
         }
         if (_intersectPoint.Count > 0)
         {
@@ -441,8 +441,8 @@ public class Slicer2DController : MonoBehaviour
             return;
         }
 
-        var storuLevelPanel = GameManager.Instance.GetStoryLevelPanel();
-        if (storuLevelPanel != null && storuLevelPanel.gameObject.activeSelf)
+        var storyLevelPanel = GameManager.Instance.GetStoryLevelPanel();
+        if (storyLevelPanel != null && storyLevelPanel.gameObject.activeSelf)
         {
             return;
         }
@@ -671,13 +671,13 @@ public class Slicer2DController : MonoBehaviour
             // This converts the cut direction to degrees (57.2957795 = 180/π) for rotating the
             // blade effect. The sign is flipped when the line falls left to right. A vertical cut
             // divides by zero and gives Atan(infinity) = 90.
-            float lineSlope = (Mathf.Abs(slice.A.GetY() - slice.B.GetY()) + 0.0f) / (Mathf.Abs(slice.A.GetX() - slice.B.GetX()) + 0.0f);
+            float lineSlope = Mathf.Abs(slice.A.GetY() - slice.B.GetY()) / Mathf.Abs(slice.A.GetX() - slice.B.GetX());
             if (slice.A.GetY() < slice.B.GetY() && slice.A.GetX() > slice.B.GetX() || slice.B.GetY() < slice.A.GetY() && slice.B.GetX() > slice.A.GetX())
             {
                 lineSlope = lineSlope * (-1);
             }
             lineSlope = 57.2957795f * Mathf.Atan(lineSlope);
-            GameObject go = PlayCutSkeletonAni(new Vector3(slice.A.GetX(), slice.A.GetY(), 0f),
+            GameObject go = PlayCutBladeEffect(new Vector3(slice.A.GetX(), slice.A.GetY(), 0f),
                  new Vector3(slice.B.GetX(), slice.B.GetY(), 0f));
             go.transform.Rotate(0, 0, lineSlope);
         }
@@ -742,8 +742,8 @@ public class Slicer2DController : MonoBehaviour
         // Calculate every polygon area of all pieces
         for (int i = 0; i < _sliceRootTransform.childCount; i++)
         {
-            Slicer2D slice2D = _sliceRootTransform.GetChild(i).GetComponent<Slicer2D>();
-            Polygon polygon = slice2D.GetPolygonToSlice();
+            Slicer2D slicer2D = _sliceRootTransform.GetChild(i).GetComponent<Slicer2D>();
+            Polygon polygon = slicer2D.GetPolygonToSlice();
             // Each piece's share is rounded to a whole percent of the area recorded in DelayInit.
             // For example, a piece of 37.4 area out of 100 becomes 37.
             int area = Mathf.RoundToInt(polygon.GetArea() / _originalArea * 100f);
@@ -785,8 +785,8 @@ public class Slicer2DController : MonoBehaviour
         levelStar = CalculateStar(areaList);
         for (int i = 0; i < _sliceRootTransform.childCount; i++)
         {
-            Slicer2D slice2D = _sliceRootTransform.GetChild(i).GetComponent<Slicer2D>();
-            Polygon polygon = slice2D.GetPolygonToSlice();
+            Slicer2D slicer2D = _sliceRootTransform.GetChild(i).GetComponent<Slicer2D>();
+            Polygon polygon = slicer2D.GetPolygonToSlice();
             float polygonBottom = polygon.GetBounds().yMin;
             float polygonHeight = polygon.GetBounds().height;
             string percentText = areaList[i] + "%";
@@ -813,13 +813,13 @@ public class Slicer2DController : MonoBehaviour
             }
             Vector2f polygonCenter = Max2D.GetCenterPoint(polygon.pointsList);
             Vector2 moveVector = polygonCenter.Get() - _originalPolygonCenter;
-            Vector3 V = new Vector3(moveVector.normalized.x, moveVector.normalized.y);
-            float adjustment = moveVector.magnitude;
+            Vector3 direction = new Vector3(moveVector.normalized.x, moveVector.normalized.y);
+            float offsetLength = moveVector.magnitude;
             Transform trans = _sliceRootTransform.GetChild(i);
             // Pieces ease outward from the original polygon centre by 15% of their centre offset,
             // after a 0.15 s delay and over 0.15 s. The flash, label and second move begin only
             // once this tween completes.
-            DOTween.To(() => trans.localPosition, value => trans.localPosition = value, trans.localPosition + V * adjustment * 0.15f, 0.15f).SetDelay(0.15f).SetEase(Ease.OutBack).OnComplete(() =>
+            DOTween.To(() => trans.localPosition, value => trans.localPosition = value, trans.localPosition + direction * offsetLength * 0.15f, 0.15f).SetDelay(0.15f).SetEase(Ease.OutBack).OnComplete(() =>
             {
                 float difference = polygonBottom - _originalPolygonBottom;
                 float percentY = difference / _originalPolygonHeight;
@@ -828,24 +828,24 @@ public class Slicer2DController : MonoBehaviour
                 {
                     sm.SetFlash(percentY, _rotateAngle);
                 }
-                float moveY = polygonHeight / _originalPolygonHeight;
+                float heightRatio = polygonHeight / _originalPolygonHeight;
                 if (GameManager.Instance != null)
                 {
-                    GameManager.Instance.ShowSliceResultText(trans.gameObject, new Vector3(polygonCenter.GetX() + (V * adjustment * 0.5f).x, polygonCenter.GetY() + (V * adjustment * 0.5f).y
-                   , 0f), percentText, moveY);
+                    GameManager.Instance.ShowSliceResultText(trans.gameObject, new Vector3(polygonCenter.GetX() + (direction * offsetLength * 0.5f).x, polygonCenter.GetY() + (direction * offsetLength * 0.5f).y
+                   , 0f), percentText, heightRatio);
                 }
                 if (config != null && config.MoveId != "0")
                 {
-                    Vector2 localPos1;
-                    Canvas ac = GameObject.Find("Canvas").GetComponent<Canvas>();
+                    Vector2 textLocalPos;
+                    Canvas canvas = GameObject.Find("Canvas").GetComponent<Canvas>();
                     // The text target is converted to canvas-local space using the canvas camera;
                     // "Canvas" must exist in the scene.
-                    RectTransformUtility.ScreenPointToLocalPointInRectangle(ac.transform as RectTransform, Camera.main.WorldToScreenPoint(V * adjustment * 0.15f - trans.position), ac.worldCamera, out localPos1);
-                    DOTween.To(() => trans.position, value => trans.position = value, V * adjustment * 0.15f, 0.2f).SetDelay(1.2f).OnStart(() =>
+                    RectTransformUtility.ScreenPointToLocalPointInRectangle(canvas.transform as RectTransform, Camera.main.WorldToScreenPoint(direction * offsetLength * 0.15f - trans.position), canvas.worldCamera, out textLocalPos);
+                    DOTween.To(() => trans.position, value => trans.position = value, direction * offsetLength * 0.15f, 0.2f).SetDelay(1.2f).OnStart(() =>
                     {
                         if (GameManager.Instance != null)
                         {
-                            GameManager.Instance.MoveSliceResultText(localPos1, percentText);
+                            GameManager.Instance.MoveSliceResultText(textLocalPos, percentText);
                         }
                     });
                 }
@@ -946,10 +946,10 @@ public class Slicer2DController : MonoBehaviour
             Transform child = _sliceRootTransform.GetChild(0);
             if (child != null)
             {
-                Slicer2D slice2D = child.GetComponent<Slicer2D>();
-                if (slice2D != null)
+                Slicer2D slicer2D = child.GetComponent<Slicer2D>();
+                if (slicer2D != null)
                 {
-                    Polygon polygon = slice2D.GetPolygonToSlice();
+                    Polygon polygon = slicer2D.GetPolygonToSlice();
                     _originalArea = polygon.GetArea();
                     _originalPolygonCenter = Max2D.GetCenterPoint(polygon.pointsList).Get();
                 }
@@ -1030,11 +1030,11 @@ public class Slicer2DController : MonoBehaviour
         {
             for (int j = 0; j < areaList.Count; j++)
             {
-                int dataui = areaList[i];
-                int dataj = areaList[j];
-                if (Mathf.Abs(dataui - dataj) > varietyValue)
+                int areaI = areaList[i];
+                int areaJ = areaList[j];
+                if (Mathf.Abs(areaI - areaJ) > varietyValue)
                 {
-                    varietyValue = Mathf.Abs(dataui - dataj);
+                    varietyValue = Mathf.Abs(areaI - areaJ);
                 }
             }
         }
@@ -1202,8 +1202,7 @@ public class Slicer2DController : MonoBehaviour
                     Vector2f a1 = new Vector2f(float.Parse(strArray1[0]), float.Parse(strArray1[1]));
                     string[] strArray2 = config.PerfectSliceA2.Split(',');
                     Vector2f a2 = new Vector2f(float.Parse(strArray2[0]), float.Parse(strArray2[1]));
-                    Pair2f p1 = new Pair2f(a1, a2);
-                    _helpPointPairs.Add(p1);
+                    _helpPointPairs.Add(new Pair2f(a1, a2));
                     _helplineTranslationRect.Add(MathHelper.GetTranslationRect(a1, a2, HelplineTranslationRectWidth));
                     // This uses the same even-count dash spacing as GenerateDottedPoints, so help
                     // lines and the player's line share one dash pattern.
@@ -1228,8 +1227,7 @@ public class Slicer2DController : MonoBehaviour
                     Vector2f b1 = new Vector2f(float.Parse(strArray3[0]), float.Parse(strArray3[1]));
                     string[] strArray4 = config.PerfectSliceB2.Split(',');
                     Vector2f b2 = new Vector2f(float.Parse(strArray4[0]), float.Parse(strArray4[1]));
-                    Pair2f p2 = new Pair2f(b1, b2);
-                    _helpPointPairs.Add(p2);
+                    _helpPointPairs.Add(new Pair2f(b1, b2));
                     _helplineTranslationRect.Add(MathHelper.GetTranslationRect(b1, b2, HelplineTranslationRectWidth));
                     int num2 = Mathf.CeilToInt(Vector2f.Distance(b1, b2) / minVertsDistance);
                     if (num2 % 2 == 1)
@@ -1252,8 +1250,7 @@ public class Slicer2DController : MonoBehaviour
                     Vector2f c1 = new Vector2f(float.Parse(strArray5[0]), float.Parse(strArray5[1]));
                     string[] strArray6 = config.PerfectSliceC2.Split(',');
                     Vector2f c2 = new Vector2f(float.Parse(strArray6[0]), float.Parse(strArray6[1]));
-                    Pair2f p3 = new Pair2f(c1, c2);
-                    _helpPointPairs.Add(p3);
+                    _helpPointPairs.Add(new Pair2f(c1, c2));
                     _helplineTranslationRect.Add(MathHelper.GetTranslationRect(c1, c2, HelplineTranslationRectWidth));
                     int num3 = Mathf.CeilToInt(Vector2f.Distance(c1, c2) / minVertsDistance);
                     if (num3 % 2 == 1)
