@@ -70,8 +70,8 @@ public class GamePlayMainUI : MonoBehaviour
     private int _levelStar;
     private int _levelPiece;
 
-    private Transform hitPlayTransform;
-    private Transform hitPlayEndTransform;
+    private Transform hintPlayTransform;
+    private Transform hintPlayEndTransform;
 
     private RectTransform hintMask;
     private GameObject hintTitle;
@@ -149,11 +149,11 @@ public class GamePlayMainUI : MonoBehaviour
     private RectTransform crossPromoView;
     private RectTransform crossPromoViewAndroid;
 
-    private float NowTime;
+    private float hintTimeLeft;
 
-    private bool stop = true;
-    private float width;
-    private Vector2 vec;
+    private bool isHintCountdownStopped = true;
+    private float hintMaskFullWidth;
+    private Vector2 hintMaskSize;
     private Transform energyTransform;
     private Transform energyFlyEndPos;
     private Animator energyAnimator;
@@ -174,7 +174,7 @@ public class GamePlayMainUI : MonoBehaviour
         this.breakHeart.gameObject.SetActive(false);
         this.breakHeartSkeletonAnimation = this.transform.Find("heart/AfterBreakHeartNode/heart").GetComponent<SkeletonAnimation>();
         this.lifeNode = this.transform.Find("Top/LifeNode").gameObject;
-        this.lifeNode.gameObject.SetActive(false);
+        this.lifeNode.SetActive(false);
         this.textLifeCount = this.transform.Find("Top/LifeNode/textLifeCount").GetComponent<Text>();
         this.gdprButton = this.transform.Find("Top/GDPR").gameObject;
 
@@ -216,11 +216,11 @@ public class GamePlayMainUI : MonoBehaviour
         this._whiteImage = this.transform.Find("WhiteImage").GetComponent<Image>();
 
         // 点提示的那个动画
-        this.hitPlayTransform = this.transform.Find("hintPlay");
-        this.hitPlayEndTransform = this.transform.Find("hintPlayEnd");
+        this.hintPlayTransform = this.transform.Find("hintPlay");
+        this.hintPlayEndTransform = this.transform.Find("hintPlayEnd");
         this.hintMask = this.transform.Find("hintPlay/mask1").GetComponent<RectTransform>();
-        this.vec = this.hintMask.GetComponent<RectTransform>().sizeDelta;
-        this.width = this.vec.x;
+        this.hintMaskSize = this.hintMask.sizeDelta;
+        this.hintMaskFullWidth = this.hintMaskSize.x;
         this.hintTitle = this.transform.Find("hintPlay/hintTitle").gameObject;
         this.freeHintTitle = this.transform.Find("hintPlay/freeHintTitle").gameObject;
         this.foreground = this.transform.Find("hintPlay/foreground").gameObject;
@@ -302,13 +302,13 @@ public class GamePlayMainUI : MonoBehaviour
         }
 
         this.breakHeart.gameObject.SetActive(false);
-        this.lifeNode.gameObject.SetActive(GameData.IsOnlyLifeVersion());
-        this._btnBuyGold.gameObject.SetActive(false);
-        this._btnLuckyWheel.gameObject.SetActive(false);
+        this.lifeNode.SetActive(GameData.IsOnlyLifeVersion());
+        this._btnBuyGold.SetActive(false);
+        this._btnLuckyWheel.SetActive(false);
         this._btnLuckyWheel.GetComponent<RectTransform>().anchoredPosition = this.btnLuckyWheelOldPos;
-        this._btnSkin.gameObject.SetActive(false);
+        this._btnSkin.SetActive(false);
         this._btnSkin.GetComponent<RectTransform>().anchoredPosition = this.btnSkinOldPos;
-        this._coinRoot.gameObject.SetActive(false);
+        this._coinRoot.SetActive(false);
         this._canWatchContinueVideo = true;
         // This kills every running DOTween tween, not only those on this screen, so that tweens
         // from the last level cannot fire into the new one.
@@ -328,14 +328,14 @@ public class GamePlayMainUI : MonoBehaviour
         // levels per chapter. Lower values use 12. Level10007 gives ceil(7/6) = chapter 2, and
         // Level25 gives ceil(25/12) = chapter 3.
         int curLv = int.Parse(GameManager.CurrentLevel.Replace("Level", string.Empty));
-        int tmpCh = 0;
+        int chapter = 0;
         if (curLv > 10000)
         {
-            tmpCh = Mathf.CeilToInt(((float)(curLv - 10000)) / 6);
+            chapter = Mathf.CeilToInt(((float)(curLv - 10000)) / 6);
         }
         else
         {
-            tmpCh = Mathf.CeilToInt(((float)(curLv)) / 12);
+            chapter = Mathf.CeilToInt(((float)(curLv)) / 12);
         }
 
         Canvas buttonCanvas = this.buttonHelp.GetComponent<Canvas>();
@@ -522,11 +522,11 @@ public class GamePlayMainUI : MonoBehaviour
         string chapterTitle = string.Empty;
         if (curLv > 10000)
         {
-            chapterTitle = StoryChapterTemplate.Tem(tmpCh).titleTheme;
+            chapterTitle = StoryChapterTemplate.Tem(chapter).titleTheme;
         }
         else
         {
-            chapterTitle = ChapterTemplate.Tem(tmpCh).titleTheme;
+            chapterTitle = ChapterTemplate.Tem(chapter).titleTheme;
         }
 
         this.textChapterProgress.text = progressVal + "/" + 12;
@@ -779,7 +779,7 @@ public class GamePlayMainUI : MonoBehaviour
 
             // Fades the overlay to transparent over 1 s after a 0.1 s delay. The colour is then
             // set back to black so the next transition starts opaque.
-            Tween tween = DOTween.To(() => this._whiteImage.color, (value) => this._whiteImage.color = value, new Color(0, 0, 0, 0), 1f).SetDelay(0.1f)
+            DOTween.To(() => this._whiteImage.color, (value) => this._whiteImage.color = value, new Color(0, 0, 0, 0), 1f).SetDelay(0.1f)
                 .OnComplete(() =>
                 {
                     if (!GameManager.IsTutorialLevel())
@@ -832,13 +832,13 @@ public class GamePlayMainUI : MonoBehaviour
 
         // percent is expected to be a whole number followed by "%", for example "37%". int.Parse
         // throws on anything else.
-        int p = int.Parse(percent.Replace("%", string.Empty));
-        int origin = 0;
-        DOTween.To(() => origin, (value) =>
+        int targetPercent = int.Parse(percent.Replace("%", string.Empty));
+        int shownPercent = 0;
+        DOTween.To(() => shownPercent, (value) =>
         {
-            origin = value;
-            text.GetText().text = origin + "%";
-        }, p, 0.9f * percentHeight).SetDelay(0.1f);
+            shownPercent = value;
+            text.GetText().text = shownPercent + "%";
+        }, targetPercent, 0.9f * percentHeight).SetDelay(0.1f);
 
         DOTween.To(() => text.GetText().rectTransform.localScale, (value) => text.GetText().rectTransform.localScale = value, new Vector3(1, 1, 1), 0.9f * percentHeight).SetDelay(0.1f);
 
@@ -1134,7 +1134,7 @@ public class GamePlayMainUI : MonoBehaviour
                             this._challengeGiftAnimator.enabled = true;
                             this._challengeGiftAnimator.Play("OpenGift", 0, 0);
 
-                            this.buttonHelp.gameObject.SetActive(true);
+                            this.buttonHelp.SetActive(true);
                             this.freeHintNumberNode.SetActive(true);
                             this.textHintNumber.text = GameData.GetFreeHintCount().ToString();
 
@@ -1233,7 +1233,7 @@ public class GamePlayMainUI : MonoBehaviour
 
     private void HideGiftAnimatorAfterMove()
     {
-        this.buttonHelp.gameObject.SetActive(false);
+        this.buttonHelp.SetActive(false);
         this._challengeGiftAnimator.StopPlayback();
         this._challengeGiftAnimator.enabled = false;
         this._challengeGiftAnimator.gameObject.SetActive(false);
@@ -1314,7 +1314,7 @@ public class GamePlayMainUI : MonoBehaviour
 
         if (GameData.IsGoldVersion() || GameData.IsLifeVersion())
         {
-            this.lifeNode.gameObject.SetActive(GameData.IsLifeVersion());
+            this.lifeNode.SetActive(GameData.IsLifeVersion());
             this.textLifeCount.text = GameData.GetLivesCount() + "/" + Singleton<LivesSystem>.Instance.MaxLives;
 
             // Child 0 is kept. Only leftover coin animation clones are removed.
@@ -1327,7 +1327,7 @@ public class GamePlayMainUI : MonoBehaviour
                 }
             }
 
-            this._btnBuyGold.gameObject.SetActive(true);
+            this._btnBuyGold.SetActive(true);
             this._coinRoot.SetActive(true);
             this.textRewardGold.text = GameManager.CurrentLevelRewardGold.ToString();
 
@@ -1335,13 +1335,13 @@ public class GamePlayMainUI : MonoBehaviour
             RectTransform btnLuckyWheelRectTrans = this._btnLuckyWheel.GetComponent<RectTransform>();
             // The button starts one width off to the right, then slides in to x 0.
             btnLuckyWheelRectTrans.anchoredPosition = new Vector2(btnLuckyWheelRectTrans.rect.width, btnLuckyWheelRectTrans.anchoredPosition.y);
-            this._btnLuckyWheel.gameObject.SetActive(true);
+            this._btnLuckyWheel.SetActive(true);
             DOTween.To(() => btnLuckyWheelRectTrans.anchoredPosition, (value) => btnLuckyWheelRectTrans.anchoredPosition = value, new Vector2(0, btnLuckyWheelRectTrans.anchoredPosition.y), 0.3f)
                 .OnComplete(this.ShowRewardGold);
 
             RectTransform btnSkinRectTrans = this._btnSkin.GetComponent<RectTransform>();
             btnSkinRectTrans.anchoredPosition = new Vector2(btnSkinRectTrans.rect.width, btnSkinRectTrans.anchoredPosition.y);
-            this._btnSkin.gameObject.SetActive(true);
+            this._btnSkin.SetActive(true);
             DOTween.To(() => btnSkinRectTrans.anchoredPosition, (value) => btnSkinRectTrans.anchoredPosition = value, new Vector2(0, btnSkinRectTrans.anchoredPosition.y), 0.3f);
 
             this.StartCoroutine(this.ShowGetRewardAnimation(GameManager.CurrentLevelRewardGold, this._coinRoot.transform.position));
@@ -1349,7 +1349,7 @@ public class GamePlayMainUI : MonoBehaviour
 
         if (GameData.IsOnlyLifeVersion())
         {
-            this.lifeNode.gameObject.SetActive(true);
+            this.lifeNode.SetActive(true);
             this.textLifeCount.text = GameData.GetLivesCount() + "/" + Singleton<LivesSystem>.Instance.MaxLives;
         }
 
@@ -1524,20 +1524,20 @@ public class GamePlayMainUI : MonoBehaviour
 
     protected void PlayCrownAni()
     {
-        GameObject sound = WJUtils.InstantiatePrefab("Particles/lahua/confettiLeft", this._confettiLeftRoot);
-        if (sound != null)
+        GameObject confettiGo = WJUtils.InstantiatePrefab("Particles/lahua/confettiLeft", this._confettiLeftRoot);
+        if (confettiGo != null)
         {
-            ParticleSystem confetti = sound.GetComponent<ParticleSystem>();
+            ParticleSystem confetti = confettiGo.GetComponent<ParticleSystem>();
             if (confetti != null)
             {
                 confetti.Play();
             }
         }
 
-        sound = WJUtils.InstantiatePrefab("Particles/lahua/confettiRight", this._confettiRightRoot);
-        if (sound != null)
+        confettiGo = WJUtils.InstantiatePrefab("Particles/lahua/confettiRight", this._confettiRightRoot);
+        if (confettiGo != null)
         {
-            ParticleSystem confetti = sound.GetComponent<ParticleSystem>();
+            ParticleSystem confetti = confettiGo.GetComponent<ParticleSystem>();
             if (confetti != null)
             {
                 confetti.Play();
@@ -1560,24 +1560,24 @@ public class GamePlayMainUI : MonoBehaviour
 
         // The hint countdown only runs while the hint popup is open, and it pauses while an
         // interstitial or rewarded video is playing.
-        if (this.stop || GameManager.IsPlayingInterstitialVideo || GameManager.IsPlayingFreeRewardVideo)
+        if (this.isHintCountdownStopped || GameManager.IsPlayingInterstitialVideo || GameManager.IsPlayingFreeRewardVideo)
         {
             return;
         }
 
-        this.NowTime -= Time.deltaTime;
-        if (this.NowTime <= 0)
+        this.hintTimeLeft -= Time.deltaTime;
+        if (this.hintTimeLeft <= 0)
         {
-            this.stop = true;
+            this.isHintCountdownStopped = true;
             this.HintPlayBack();
         }
         else
         {
             // The mask shrinks in proportion to the time left. With 5 s of the 10 s left, the mask
             // is half its original width.
-            float percent = this.NowTime / MaxTime;
-            this.vec.x = this.width * percent;
-            this.hintMask.sizeDelta = this.vec;
+            float percent = this.hintTimeLeft / MaxTime;
+            this.hintMaskSize.x = this.hintMaskFullWidth * percent;
+            this.hintMask.sizeDelta = this.hintMaskSize;
         }
     }
 
@@ -1840,10 +1840,10 @@ public class GamePlayMainUI : MonoBehaviour
     public void ResetHintPlay()
     {
         // Restores the full mask width and timer, so the next popup starts with 10 s.
-        this.hintMask.sizeDelta = new Vector2(this.width, this.hintMask.sizeDelta.y);
-        this.hitPlayTransform.gameObject.SetActive(false);
-        this.stop = true;
-        this.NowTime = MaxTime;
+        this.hintMask.sizeDelta = new Vector2(this.hintMaskFullWidth, this.hintMask.sizeDelta.y);
+        this.hintPlayTransform.gameObject.SetActive(false);
+        this.isHintCountdownStopped = true;
+        this.hintTimeLeft = MaxTime;
     }
 
     private void StartHintEffect()
@@ -1879,15 +1879,15 @@ public class GamePlayMainUI : MonoBehaviour
             }
         }
 
-        this.hitPlayTransform.gameObject.SetActive(true);
-        this.hitPlayTransform.localScale = Vector3.one;
-        this.hitPlayTransform.position = this.buttonHelp.transform.position;
+        this.hintPlayTransform.gameObject.SetActive(true);
+        this.hintPlayTransform.localScale = Vector3.one;
+        this.hintPlayTransform.position = this.buttonHelp.transform.position;
         DOTween.Kill("HintFly", false);
         // The countdown in Update starts only after the popup has finished flying into place,
-        // because this is where stop becomes false.
-        this.hitPlayTransform.DOMove(this.hitPlayEndTransform.position, 0.8f).SetEase(Ease.OutSine).SetId("HintFly").OnComplete(() =>
+        // because this is where isHintCountdownStopped becomes false.
+        this.hintPlayTransform.DOMove(this.hintPlayEndTransform.position, 0.8f).SetEase(Ease.OutSine).SetId("HintFly").OnComplete(() =>
         {
-            this.stop = false;
+            this.isHintCountdownStopped = false;
         });
     }
 
@@ -1895,12 +1895,12 @@ public class GamePlayMainUI : MonoBehaviour
     {
         DOTween.Kill("HintPlayBack", false);
         // When the return flight finishes, the popup is hidden.
-        this.hitPlayTransform.DOMove(this.buttonHelp.transform.position, 0.8f).SetEase(Ease.InSine).SetId("HintPlayBack").onComplete += this.HideHintPlay;
+        this.hintPlayTransform.DOMove(this.buttonHelp.transform.position, 0.8f).SetEase(Ease.InSine).SetId("HintPlayBack").onComplete += this.HideHintPlay;
     }
 
     private void HideHintPlay()
     {
-        this.hitPlayTransform.gameObject.SetActive(false);
+        this.hintPlayTransform.gameObject.SetActive(false);
     }
 
     public void OnClickHelp()
@@ -2126,9 +2126,9 @@ public class GamePlayMainUI : MonoBehaviour
 
     public void OnClickHintPlay()
     {
-        // stop is true whenever the hint popup is not counting down, so taps on the popup are
-        // ignored then.
-        if (this.stop)
+        // isHintCountdownStopped is true whenever the hint popup is not counting down, so taps on
+        // the popup are ignored then.
+        if (this.isHintCountdownStopped)
         {
             return;
         }
@@ -2490,18 +2490,18 @@ public class GamePlayMainUI : MonoBehaviour
                 // stored, and the settlement is shown as star 4.
                 this._levelStar = 4;
                 this.goWatchVideoGetPerfect.SetActive(false);
-                int score = int.Parse(GameManager.CurrentLevel.Replace("Level", string.Empty));
-                if (score < 10000)
+                int level = int.Parse(GameManager.CurrentLevel.Replace("Level", string.Empty));
+                if (level < 10000)
                 {
-                    GameData.AddLevelPassCount(score);
-                    GameData.SetSingleLevelCrown(score, 1);
-                    GameData.SetSingleLevelStar(score, 3);
+                    GameData.AddLevelPassCount(level);
+                    GameData.SetSingleLevelCrown(level, 1);
+                    GameData.SetSingleLevelStar(level, 3);
                 }
                 else
                 {
-                    GameData.AddStoryLevelPassCount(score);
-                    GameData.SetSingleStoryLevelCrown(score, 1);
-                    GameData.SetSingleStoryLevelStar(score, 3);
+                    GameData.AddStoryLevelPassCount(level);
+                    GameData.SetSingleStoryLevelCrown(level, 1);
+                    GameData.SetSingleStoryLevelStar(level, 3);
                 }
 
                 // Re-entering ShowSettlement with star 4 plays the perfect banner.
@@ -2518,22 +2518,22 @@ public class GamePlayMainUI : MonoBehaviour
     public void OnClickNoThanksButton()
     {
         this.goWatchVideoGetPerfect.SetActive(false);
-        int score = int.Parse(GameManager.CurrentLevel.Replace("Level", string.Empty));
+        int level = int.Parse(GameManager.CurrentLevel.Replace("Level", string.Empty));
         // The pass result is stored here only when the 3-star video popup flow is enabled.
         if (GameData.Is3StarPopupWatchVideo())
         {
-            if (score < 10000)
+            if (level < 10000)
             {
-                GameData.AddLevelPassCount(score);
+                GameData.AddLevelPassCount(level);
                 // Star 4 means a perfect result and is stored as a crown.
-                GameData.SetSingleLevelCrown(score, this._levelStar == 4 ? 1 : 0);
-                GameData.SetSingleLevelStar(score, this._levelStar);
+                GameData.SetSingleLevelCrown(level, this._levelStar == 4 ? 1 : 0);
+                GameData.SetSingleLevelStar(level, this._levelStar);
             }
             else
             {
-                GameData.AddStoryLevelPassCount(score);
-                GameData.SetSingleStoryLevelCrown(score, this._levelStar == 4 ? 1 : 0);
-                GameData.SetSingleStoryLevelStar(score, this._levelStar);
+                GameData.AddStoryLevelPassCount(level);
+                GameData.SetSingleStoryLevelCrown(level, this._levelStar == 4 ? 1 : 0);
+                GameData.SetSingleStoryLevelStar(level, this._levelStar);
             }
         }
 
