@@ -22,7 +22,7 @@ public class AddLifeDialog : DialogBase
 
     public CoinAnimation Obj_CoinAnime;
     public Transform Root_CoinAnime;
-    GameObject _coinRoot;
+    GameObject _heartStartNode;
 
     public GameObject lifeIcon;
 
@@ -152,7 +152,7 @@ public class AddLifeDialog : DialogBase
         Debug.Log("当前" + nowNum + "增加" + getCount);
 
         float duration = 0.7f;//动画持续总时间，可自己随意设定
-        float creatCoinInterval = 0;
+        float createCoinInterval = 0;
         yield return new WaitWhile(() =>
         {
             // Progress is 1 - remaining time. At 0.35s left it shows about the midpoint, e.g. 2→5
@@ -160,14 +160,14 @@ public class AddLifeDialog : DialogBase
             gameDataLabel.text = (int)Mathf.Lerp(nowNum, finalCount, 1 - duration / 1f) + "/" + Singleton<LivesSystem>.Instance.MaxLives;
             // A new icon is spawned at most every 0.1s, and none once the remaining time is
             // shorter than one icon flight.
-            if (finalCount > nowNum && creatCoinInterval <= 0 && duration > Obj_CoinAnime.Duration)
+            if (finalCount > nowNum && createCoinInterval <= 0 && duration > Obj_CoinAnime.Duration)
             {
                 if (!generateOnlyOneIcon || (generateOnlyOneIcon && generateIconCount == 0))
                 {
                     Common.PlaySoundEffect("SFX:getCoins");
                     var coin = GameObject.Instantiate(anim, animationParent);
                     coin.Play(animationParent.InverseTransformPoint(startPos), animationParent.InverseTransformPoint(icon.transform.position));
-                    creatCoinInterval = 0.1f;
+                    createCoinInterval = 0.1f;
                     generateIconCount++;
 
                 }
@@ -175,7 +175,7 @@ public class AddLifeDialog : DialogBase
 
             // The timer advances by frame time.
             duration -= Time.deltaTime;
-            creatCoinInterval -= Time.deltaTime;
+            createCoinInterval -= Time.deltaTime;
             return duration > 0;
         });
 
@@ -210,8 +210,8 @@ public class AddLifeDialog : DialogBase
 
                 // Stops any earlier count-up so two animations do not write the label at once.
                 StopAllCoroutines();
-                _coinRoot = transform.Find("content/Panel/BtnGetFiveLivesByWatchVideo/Heart5").gameObject;
-                StartCoroutine(ShowGetLifeAnimation(3, _coinRoot.transform.position));
+                _heartStartNode = transform.Find("content/Panel/BtnGetFiveLivesByWatchVideo/Heart5").gameObject;
+                StartCoroutine(ShowGetLifeAnimation(3, _heartStartNode.transform.position));
             }
             RefreshText();
         });
@@ -229,8 +229,8 @@ public class AddLifeDialog : DialogBase
             GameData.ModLivesCount(1);
 
             StopAllCoroutines();
-            _coinRoot = transform.Find("content/Panel/BtnBuyOne/Heart1").gameObject;
-            StartCoroutine(ShowGetLifeAnimation(1, _coinRoot.transform.position));
+            _heartStartNode = transform.Find("content/Panel/BtnBuyOne/Heart1").gameObject;
+            StartCoroutine(ShowGetLifeAnimation(1, _heartStartNode.transform.position));
         }
         else
         {

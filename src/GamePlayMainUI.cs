@@ -2321,7 +2321,7 @@ public class GamePlayMainUI : MonoBehaviour
         int finalCount = nowNum + getCount;
         Debug.Log("当前" + nowNum + "增加" + getCount);
         float duration = 1f;
-        float creatCoinInterval = 0f;
+        float createCoinInterval = 0f;
         // WaitWhile checks this lambda once per frame. It advances the gold label from the old
         // total to the new one over about one second. A coin flies every 0.1 s, but only while the
         // remaining time is longer than one coin flight, so the last coin can land before the
@@ -2331,20 +2331,20 @@ public class GamePlayMainUI : MonoBehaviour
             // Progress is 1 minus the remaining time. With 0.25 s left, the label shows 75% of the
             // way from the old total to the new one.
             gameDataLabel.text = string.Empty + (int)Mathf.Lerp(nowNum, finalCount, 1f - duration / 1f);
-            if (finalCount > nowNum && creatCoinInterval <= 0f && duration > this.Obj_CoinAnime.Duration)
+            if (finalCount > nowNum && createCoinInterval <= 0f && duration > this.Obj_CoinAnime.Duration)
             {
                 if (!generateOnlyOneIcon || (generateOnlyOneIcon && generateIconCount == 0))
                 {
                     Common.PlaySoundEffect("SFX:getCoins");
                     CoinAnimation coinAnimation = Instantiate(anim, animationParent);
                     coinAnimation.Play(animationParent.InverseTransformPoint(startPos), animationParent.InverseTransformPoint(icon.transform.position), null);
-                    creatCoinInterval = 0.1f;
+                    createCoinInterval = 0.1f;
                     generateIconCount++;
                 }
             }
 
             duration -= Time.deltaTime;
-            creatCoinInterval -= Time.deltaTime;
+            createCoinInterval -= Time.deltaTime;
             return duration > 0f;
         });
         gameDataLabel.text = string.Empty + finalCount;

@@ -91,9 +91,9 @@ public class QuitLevelDialog : DialogBase
         Common.PlaySoundEffect("Common:button");
         Hide(null, true);
 
-        // When lives are at 25 before losing one, the refill timer starts now. Otherwise the
+        // When lives are full before losing one, the refill timer starts now. Otherwise the
         // running timer keeps its schedule.
-        if(GameData.GetLivesCount() == 25)
+        if(GameData.GetLivesCount() == Singleton<LivesSystem>.Instance.MaxLives)
         {
             GameData.SetNextLifeRefillTime(Singleton<LivesSystem>.Instance.NowTimeSeconds() + Singleton<LivesSystem>.Instance.LifeRefillTime);
         }

@@ -211,21 +211,21 @@ public class ShopCoinTab : MonoBehaviour
         int finalCount = nowNum + getCount;
 
         float duration = 1;
-        float creatCoinInterval = 0;
+        float createCoinInterval = 0;
 
         yield return new WaitWhile(() =>
         {
             lblCoinCount.text = string.Empty + (int)Mathf.Lerp(nowNum, finalCount, (1 - duration / 1));
-            if( finalCount > nowNum && creatCoinInterval <= 0 && duration > Obj_CoinAnime.Duration)
+            if( finalCount > nowNum && createCoinInterval <= 0 && duration > Obj_CoinAnime.Duration)
             {
                 Common.PlaySoundEffect("SFX:getCoins");
-                CoinAnimation obj = Instantiate<CoinAnimation>(Obj_CoinAnime, Root_CoinAnime);
-                obj.Play(Root_CoinAnime.InverseTransformPoint(startPos) , Root_CoinAnime.InverseTransformPoint(coinIcon.transform.position));
-                creatCoinInterval = 0.1f;
+                CoinAnimation coin = Instantiate<CoinAnimation>(Obj_CoinAnime, Root_CoinAnime);
+                coin.Play(Root_CoinAnime.InverseTransformPoint(startPos) , Root_CoinAnime.InverseTransformPoint(coinIcon.transform.position));
+                createCoinInterval = 0.1f;
             }
 
             duration -= Time.deltaTime;
-            creatCoinInterval -= Time.deltaTime;
+            createCoinInterval -= Time.deltaTime;
             return duration > 0;
         });
 

@@ -83,7 +83,7 @@ public class ShopDialog : DialogBase
     public static void ShowDialog()
     {
         GameObject loadObj = Resources.Load("UI/Prefab/ShopDialog") as GameObject;
-        GameObject go = Instantiate(loadObj) as GameObject;
+        GameObject go = Instantiate(loadObj);
         if (null != go)
         {
             // Requires an object named "Canvas" in the scene; without it Find returns null and

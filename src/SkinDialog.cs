@@ -93,7 +93,7 @@ public class SkinDialog : DialogBase
     public static void ShowDialog()
     {
         GameObject loadObj = Resources.Load("UI/Prefab/SkinDialog") as GameObject;
-        GameObject go = Instantiate(loadObj) as GameObject;
+        GameObject go = Instantiate(loadObj);
         if (null != go)
         {
             go.transform.SetParent(GameObject.Find("Canvas").transform);

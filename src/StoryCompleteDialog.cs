@@ -28,10 +28,10 @@ public class StoryCompleteDialog : DialogBase
         textStoryName = transform.Find("content/Panel/textStoryName").GetComponent<Text>();
 
         // Expects CurrentLevel to look like "Level<number>". Any other text makes int.Parse throw.
-        int currentLevelCount = int.Parse(GameManager.CurrentLevel.Replace("Level", string.Empty));
+        int currentLevel = int.Parse(GameManager.CurrentLevel.Replace("Level", string.Empty));
         // Story levels start after 10000, with six per chapter. For example, Level10012 gives
         // ceil(12 / 6) = chapter 2, and Level10007 gives ceil(7 / 6) = 2.
-        int chapterID = Mathf.CeilToInt((currentLevelCount - 10000) / 6f);
+        int chapterID = Mathf.CeilToInt((currentLevel - 10000) / 6f);
         StoryChapterTemplate storyChapter = StoryChapterTemplate.Tem(chapterID);
         if (storyChapter != null)
         {
@@ -41,27 +41,27 @@ public class StoryCompleteDialog : DialogBase
         image1 = transform.Find("content/Panel/grid/1").GetComponent<Image>();
         // Icons for the current level minus 5 through the current level. A missing resource leaves
         // that slot's sprite null.
-        string path = "UI/Texture/LevelIcon/" + (currentLevelCount - 5);
+        string path = "UI/Texture/LevelIcon/" + (currentLevel - 5);
         image1.sprite = Resources.Load(path, typeof(Sprite)) as Sprite;
 
         image2 = transform.Find("content/Panel/grid/2").GetComponent<Image>();
-        path = "UI/Texture/LevelIcon/" + (currentLevelCount - 4);
+        path = "UI/Texture/LevelIcon/" + (currentLevel - 4);
         image2.sprite = Resources.Load(path, typeof(Sprite)) as Sprite;
 
         image3 = transform.Find("content/Panel/grid/3").GetComponent<Image>();
-        path = "UI/Texture/LevelIcon/" + (currentLevelCount - 3);
+        path = "UI/Texture/LevelIcon/" + (currentLevel - 3);
         image3.sprite = Resources.Load(path, typeof(Sprite)) as Sprite;
 
         image4 = transform.Find("content/Panel/grid/4").GetComponent<Image>();
-        path = "UI/Texture/LevelIcon/" + (currentLevelCount - 2);
+        path = "UI/Texture/LevelIcon/" + (currentLevel - 2);
         image4.sprite = Resources.Load(path, typeof(Sprite)) as Sprite;
 
         image5 = transform.Find("content/Panel/grid/5").GetComponent<Image>();
-        path = "UI/Texture/LevelIcon/" + (currentLevelCount - 1);
+        path = "UI/Texture/LevelIcon/" + (currentLevel - 1);
         image5.sprite = Resources.Load(path, typeof(Sprite)) as Sprite;
 
         image6 = transform.Find("content/Panel/grid/6").GetComponent<Image>();
-        path = "UI/Texture/LevelIcon/" + (currentLevelCount);
+        path = "UI/Texture/LevelIcon/" + (currentLevel);
         image6.sprite = Resources.Load(path, typeof(Sprite)) as Sprite;
     }
 

@@ -38,8 +38,7 @@ public class StoryLevelItem : MonoBehaviour
         // Displays the player-facing number, e.g. id 10007 shows "7".
         textLevel.text = (level - 10000).ToString();
         
-        string fileName = string.Empty;
-        fileName = "UI/Texture/LevelIcon/" + level;
+        string fileName = "UI/Texture/LevelIcon/" + level;
 
         levelIcon.sprite = (Resources.Load(fileName, typeof(Sprite)) as Sprite);
 
@@ -75,8 +74,8 @@ public class StoryLevelItem : MonoBehaviour
         // without a null check.
         bool hasWatchVideoLock = StoryLevelCutTemplate.Tem($"Level{level}").WatchVideoToUnlock;
 
-        int level_star = GameData.GetSingleStoryLevelStar(level - 1);// 此参数已经 -1
-        bool is_level_unlock = level_star > 0;
+        int prevLevelStar = GameData.GetSingleStoryLevelStar(level - 1);// 此参数已经 -1
+        bool is_level_unlock = prevLevelStar > 0;
         imgLevelLock.color = Color.white;
 
         if (level == 10001)
@@ -94,19 +93,19 @@ public class StoryLevelItem : MonoBehaviour
             levelIcon.gameObject.SetActive(is_level_unlock);
             levelLock.SetActive(!is_level_unlock);
             levelLock.transform.GetChild(0).gameObject.SetActive(!is_level_unlock);
-            textLevel.gameObject.SetActive(level_star > 0);
+            textLevel.gameObject.SetActive(prevLevelStar > 0);
             watchVideoMask.SetActive(is_level_unlock && hasWatchVideoLock && !GameData.GetWatchVideoLevelUnlock(level));
         }
 
         // This overrides the per-child state set above. Every lock child is shown only when the
-        // level itself has zero stars.
+        // previous level has no stars.
         for (int i = 0; i < levelLock.transform.childCount; i++)
         {
             var node = levelLock.transform.GetChild(i).gameObject;
             if (node != null)
             {
                 node.transform.localScale = Vector3.one;
-                node.SetActive(level_star == 0);
+                node.SetActive(prevLevelStar == 0);
                 node.GetComponent<Image>().color = Color.white;
             }
         }
@@ -228,12 +227,12 @@ public class StoryLevelItem : MonoBehaviour
         byte br = byte.Parse(hex.Substring(0, 2), NumberStyles.HexNumber);
         byte bg = byte.Parse(hex.Substring(2, 2), NumberStyles.HexNumber);
         byte bb = byte.Parse(hex.Substring(4, 2), NumberStyles.HexNumber);
-        byte cc = byte.Parse(hex.Substring(6, 2), NumberStyles.HexNumber);
+        byte ba = byte.Parse(hex.Substring(6, 2), NumberStyles.HexNumber);
 
         float r = br / 255f;
         float g = bg / 255f;
         float b = bb / 255f;
-        float a = cc / 255f;
+        float a = ba / 255f;
 
         return new Color(r, g, b, a);
     }

@@ -46,7 +46,7 @@ public class TurntableDialog : DialogBase
     private static int m_TotalWeight;   // 总权重
 
     private bool b_IsSpinning;          // 正在转动
-    private bool b_IsTurOver;           // 已经转了一次
+    private bool b_IsTurnOver;           // 已经转了一次
     private bool b_IsOnceMore;          // 点击了再来一次
     private bool b_IsGetAward;          // 已经领取奖励
 
@@ -184,10 +184,10 @@ public class TurntableDialog : DialogBase
                 System.Random random = new System.Random();
                 for (int j = ListAward.Count - 1; j > 0; j--)
                 {
-                    int rl = random.Next(j + 1);
+                    int swapIndex = random.Next(j + 1);
                     AwardTemplateCommon temp = this.ListAward[j];
-                    this.ListAward[j] = this.ListAward[rl];
-                    this.ListAward[rl] = temp;
+                    this.ListAward[j] = this.ListAward[swapIndex];
+                    this.ListAward[swapIndex] = temp;
                 }
             }
             else
@@ -209,10 +209,10 @@ public class TurntableDialog : DialogBase
                 System.Random random = new System.Random();
                 for (int j = ListAward.Count - 1; j > 0; j--)
                 {
-                    int rl = random.Next(j + 1);
+                    int swapIndex = random.Next(j + 1);
                     AwardTemplateCommon temp = this.ListAward[j];
-                    this.ListAward[j] = this.ListAward[rl];
-                    this.ListAward[rl] = temp;
+                    this.ListAward[j] = this.ListAward[swapIndex];
+                    this.ListAward[swapIndex] = temp;
                 }
             }
 
@@ -237,10 +237,10 @@ public class TurntableDialog : DialogBase
     /// <summary>
     /// 转动
     /// </summary>
-    /// <param name="time"></param>
+    /// <param name="duration"></param>
     /// <param name="maxAngle"></param>
     /// <returns></returns>
-    private IEnumerator TurnWheel(float time, float maxAngle)
+    private IEnumerator TurnWheel(float duration, float maxAngle)
     {
         this.Btn_OnceMore.gameObject.SetActive(false);
         this.Btn_NextLevel.gameObject.SetActive(false);
@@ -248,7 +248,7 @@ public class TurntableDialog : DialogBase
         this.b_IsSpinning = true;
         this.b_IsGetAward = false;
 
-        float duration = 0;
+        float elapsed = 0;
         float startAngle = this.Root_Turn.eulerAngles.z;
         // maxAngle becomes the distance to travel from the current angle, so a second spin ends at
         // the same absolute slot angle.
@@ -258,12 +258,12 @@ public class TurntableDialog : DialogBase
         float lastAngle = startAngle;
         yield return new WaitWhile(() =>
         {
-            float angle = maxAngle * m_AnimationCurve.Evaluate(duration / time);
+            float angle = maxAngle * m_AnimationCurve.Evaluate(elapsed / duration);
             // Adds the angle moved this frame, so a tick plays about every SoundAngle degrees, for
             // example every 15 degrees.
             deltaAngle += Mathf.Abs(angle - lastAngle);
             this.Root_Turn.eulerAngles = new Vector3(0, 0, angle + startAngle);
-            duration += Time.deltaTime;
+            elapsed += Time.deltaTime;
 
             if (deltaAngle / (SoundAngle) >= 1)
             {
@@ -273,7 +273,7 @@ public class TurntableDialog : DialogBase
                 deltaAngle -= (int)(deltaAngle / SoundAngle) * SoundAngle;
             }
             lastAngle = angle;
-            return duration < time;
+            return elapsed < duration;
         });
         // Snaps to the exact end angle, since the last curve sample may fall short of it.
         this.Root_Turn.eulerAngles = new Vector3(0, 0, maxAngle + startAngle);
@@ -392,7 +392,7 @@ public class TurntableDialog : DialogBase
         // Example: 120 coins with a prize of 30 counts from 120 up to 150 over about one second.
         int finalCount = nowNum + getCount;
         float duration = 1f;
-        float creatCoinInterval = 0f;
+        float createCoinInterval = 0f;
         yield return new WaitWhile(() =>
         {
             if (awardType == 1 || awardType == 2)   // 金币和提示没有最大值 
@@ -403,7 +403,7 @@ public class TurntableDialog : DialogBase
             {
                 gameDataLabel.text = string.Empty + (int)Mathf.Lerp(nowNum, finalCount, 1 - duration / 1f) + "/" + Singleton<LivesSystem>.Instance.MaxLives;
             }
-            if (finalCount > nowNum && creatCoinInterval <= 0)
+            if (finalCount > nowNum && createCoinInterval <= 0)
             {
                 // Stops spawning once less than one icon flight remains, so icons land before the
                 // counter ends; the check uses the coin prefab's Duration for every type.
@@ -413,14 +413,14 @@ public class TurntableDialog : DialogBase
                     {
                         var coin = GameObject.Instantiate(anim, animationParent);
                         coin.Play(animationParent.InverseTransformPoint(startPos), animationParent.InverseTransformPoint(icon.transform.position), null);
-                        creatCoinInterval = 0.1f;
+                        createCoinInterval = 0.1f;
                         generateIconCount++;
                     }
                 }
 
             }
             duration -= Time.deltaTime;
-            creatCoinInterval -= Time.deltaTime;
+            createCoinInterval -= Time.deltaTime;
 
             return duration > 0;
         });
@@ -461,10 +461,10 @@ public class TurntableDialog : DialogBase
     //--------按钮事件--------
     public void ButtonEvent_Turn()
     {
-        // b_IsTurOver allows one spin until an extra spin resets it.
-        if (this.b_IsTurOver || this.b_IsSpinning)
+        // b_IsTurnOver allows one spin until an extra spin resets it.
+        if (this.b_IsTurnOver || this.b_IsSpinning)
             return;
-        this.b_IsTurOver = true;
+        this.b_IsTurnOver = true;
         this.m_AwardIndex = this.GetRandomAwardByWeight();
         this.m_GetAward.Init(m_AwardItems[this.m_AwardIndex].m_Config, true);
         // 获取应该停止的角度
@@ -484,7 +484,7 @@ public class TurntableDialog : DialogBase
                 // middle of the second spin.
                 this.CancelInvoke("ShowBtnClose");
                 this._btnBack.gameObject.SetActive(false);
-                b_IsTurOver = false;
+                b_IsTurnOver = false;
                 this.m_GetAward.transform.parent.gameObject.SetActive(false);
                 b_IsOnceMore = true;
                 ButtonEvent_Turn();
@@ -496,7 +496,7 @@ public class TurntableDialog : DialogBase
 
     public void TurnOnceMore()
     {
-        b_IsTurOver = false;
+        b_IsTurnOver = false;
         this.m_GetAward.transform.parent.gameObject.SetActive(false);
         b_IsOnceMore = true;
         ButtonEvent_Turn();
@@ -566,10 +566,10 @@ public class TurntableDialog : DialogBase
     {
         // Editor tool that places the items 60 degrees apart around the wheel centre; it rotates
         // from their current positions, so running it twice moves them again.
-        float angele = -60f;
+        float slotAngle = -60f;
         for (int i = 0; i < m_AwardItems.Length; i++)
         {
-            m_AwardItems[i].transform.RotateAround(Root_Turn.position, Vector3.forward, i * angele);
+            m_AwardItems[i].transform.RotateAround(Root_Turn.position, Vector3.forward, i * slotAngle);
         }
     }
 }

@@ -29,7 +29,7 @@ public class TutorialPanelLevel25 : TutorialPanel
     private GameObject bottom;
     private GameObject perfectGo;
     private GameObject fingerSkeleton;
-    private Spine.Unity.SkeletonAnimation skeletonGraphic;
+    private Spine.Unity.SkeletonAnimation fingerSkeletonAnimation;
     private Animator fingerAnimator;
     /// <summary>
     /// Caches the children, hides texts and finger, records the piece positions and scales the
@@ -50,7 +50,7 @@ public class TutorialPanelLevel25 : TutorialPanel
         perfectGo = transform.Find("Bg/Perfect").gameObject;
         //显示手指动画
         fingerSkeleton = transform.Find("Bg/FingerSkeleton").gameObject;
-        skeletonGraphic = fingerSkeleton.GetComponent<Spine.Unity.SkeletonAnimation>();
+        fingerSkeletonAnimation = fingerSkeleton.GetComponent<Spine.Unity.SkeletonAnimation>();
         fingerSkeleton.SetActive(false);
         transform.localScale = Vector3.zero;
         gameObject.SetActive(true);
@@ -73,7 +73,7 @@ public class TutorialPanelLevel25 : TutorialPanel
     {
         //显示手指
         fingerSkeleton.SetActive(true);
-        var state = skeletonGraphic.AnimationState;
+        var state = fingerSkeletonAnimation.AnimationState;
         if (state != null)
         {
             //播放动画
@@ -89,7 +89,7 @@ public class TutorialPanelLevel25 : TutorialPanel
     /// </summary>
     private void OnAnimComplete(Spine.TrackEntry entry)
     {
-        var state = skeletonGraphic.AnimationState;
+        var state = fingerSkeletonAnimation.AnimationState;
         if (state != null)
         {
             if (entry.ToString() == "animation0")
